@@ -1,0 +1,12 @@
+/// <summary>
+/// Explicit numbers stay fixed if members are reordered or inserted.
+/// </summary>
+public enum AndroidDialogResult
+{
+	YES = 0,
+	NO = 1,
+	RATED = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED = 5
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; references get only the empty type.
+/// </summary>
+public class CmBillingAndroid
+{
+}
