@@ -3,11 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
-using PureMVC.Interfaces;
-using AssemblyCSharp;
 using CodeStage.AntiCheat.ObscuredTypes;
 using LitJson;
-using Assets.Scripts.Common.GameSys;
 
 /// <summary>
 /// Bridge to the Android activity for login, account switching and payment. The activity answers

@@ -32,7 +32,7 @@ public class BulletTrigger : MonoBehaviour
 				{
 					hitEffect.GetComponent<FishNetEffect>().Play(new Color(1f, 1f, 1f, 1f));
 				}
-				AudioController.Play("NetAudio", new object[0]);
+				AudioController.Play("NetAudio");
 			}
 			else
 			{
@@ -71,12 +71,12 @@ public class BulletTrigger : MonoBehaviour
 				// In the Primary room a rival's kill is dropped if it would push that rival's
 				// coins past room 1's limit; e.g. 900 coins plus score 10 times multiple 20 gives
 				// 1100, over a limit of 1000.
-				if (this.bullet.cannon.m_Player.m_BelongType == BelongType.Other && FishGameApp.Instance.GameState.CurRoomIndex == RoomInfo.ERoomIndex.Primary)
+				if (this.bullet.cannon.m_Player.m_BelongType == BelongType.Other && FishGameApp.Instance.GameState.CurRoomIndex == RoomType.NEWBIE_ROOM)
 				{
 					int count = FishGameApp.Instance.DataCenter.RoomMemberInfo.Count;
 					for (int i = 0; i < count; i++)
 					{
-						if (FishGameApp.Instance.DataCenter.RoomMemberInfo[i].net_guid == this.bullet.cannon.m_Player.net_guid && (ulong)((long)FishGameApp.Instance.DataCenter.RoomMemberInfo[i].m_iGoldCoin + component.GetScore() * (long)this.bullet.Multiple) > (ulong)GameConfigure.Instance.roomInfoDic[1].limit)
+						if (FishGameApp.Instance.DataCenter.RoomMemberInfo[i].net_guid == this.bullet.cannon.m_Player.net_guid && (ulong)((long)(ulong)FishGameApp.Instance.DataCenter.RoomMemberInfo[i].m_iGoldCoin + component.GetScore() * (long)this.bullet.Multiple) > (ulong)GameConfigure.Instance.roomInfoDic[1].limit)
 						{
 							flag = false;
 							break;
@@ -104,7 +104,7 @@ public class BulletTrigger : MonoBehaviour
 							notificationInfo.bLoop = false;
 							string key = GameConfigure.Instance.fishBaseInfo[component.fishType].m_strFishName;
 							key = UICommon.GetString(key);
-							RoomInfo.ERoomIndex curRoomIndex = FishGameApp.Instance.GameState.CurRoomIndex;
+							int curRoomIndex = FishGameApp.Instance.GameState.CurRoomIndex;
 							string str = UICommon.GetString(GameConfigure.Instance.roomInfoDic[(int)curRoomIndex].name);
 							notificationInfo.content = UICommon.LocalizationStringFormat("LocalNotificaiton_3", new object[]
 							{

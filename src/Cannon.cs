@@ -2,9 +2,9 @@ using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
 using System.Collections;
-using CS_Protocol;
+using static CS_Protocol;
 using System.Collections.Generic;
-using SC_Protocol;
+using static SC_Protocol;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Cannon : MonoBehaviour {
@@ -127,7 +127,7 @@ public class Cannon : MonoBehaviour {
             && curBulletNum<20 && !UIStateManage.haveState(UI_STATE.NetPingTip)) {
 			// The fire request is sent before the local shot is played, and the cooldown starts
 			// before Fire so that the same frame cannot fire twice.
-			SimpleSocketCmd cmd=NetLogicFunc.RequestFire();
+			NetLogicFunc.RequestFire();
 			StartCoroutine("ReSetFireEnable");
 			Fire(dir, m_iCurCannonIndex, GetVipLv());
 			curBulletNum++;
@@ -189,7 +189,7 @@ public class Cannon : MonoBehaviour {
 						if (m_Player.m_BelongType == BelongType.Own) {
 							// The fire request goes to the server only for the local player. Other
 							// cannons just play the shot locally.
-							SimpleSocketCmd cmd=NetLogicFunc.RequestFire();
+							NetLogicFunc.RequestFire();
 						}
 					}
 					else{
@@ -254,11 +254,11 @@ public class Cannon : MonoBehaviour {
 
 	                    } else {
 	                        //奖一下，随机加钱,或者离开房间
-	                        float range=UnityEngine.Random.Range(0f, 1f);
+	                        float rewardRange=UnityEngine.Random.Range(0f, 1f);
 							// The coin top-up always happens for Other-type cannons. For the rest
 							// it happens with a 20% chance. Otherwise the cannon drops a level,
 							// and a Robot already at level 0 asks to be cancelled.
-							if(range<0.2f||m_Player.m_BelongType==BelongType.Other)
+							if(rewardRange<0.2f||m_Player.m_BelongType==BelongType.Other)
 	                        {
 	                            //提前放在外面，这时候让这个炮的钱变化
 	                            yield return new WaitForSeconds(UnityEngine.Random.Range(10f, 20f));
@@ -677,13 +677,13 @@ public class Cannon : MonoBehaviour {
 					UISmallDialog.Instance.ShowDialog(UICommon.GetString("UI_NeedMoney"), delegate {
 
 						UIIap.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-						if (FishGameApp.Instance.GameState.SecneState == SecneState.HALL) {
-							UIStateManage.SetState(UI_STATE.HALL_IAP);
+						if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
+							UIStateManage.SetState(UI_STATE.IapWindow);
 						}
 						else {
 							UIStateManage.SetState(UI_STATE.IAP);
 						}
-					}, (int)GAME_EVENT.SHOW_NO_MONEY);
+					});
 				}
 
 				return false;

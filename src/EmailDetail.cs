@@ -1,5 +1,5 @@
 using System;
-using CS_Protocol;
+using static CS_Protocol;
 using UnityEngine;
 
 /// <summary>
@@ -55,7 +55,7 @@ public class EmailDetail : MonoBehaviour
         m_Index = index;
         // The first open of an unread mail tells the server and marks it Read locally, without
         // waiting for a reply.
-        if (info.mailState == EmailState.Default)
+        if (info.mailState == EmailState.UnRead)
         {
             RequestOpenEmail request = new RequestOpenEmail();
             request.m_EmailID = info.EmailID;

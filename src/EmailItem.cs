@@ -1,5 +1,5 @@
 using System;
-using SC_Protocol;
+using static SC_Protocol;
 using UnityEngine;
 
 /// <summary>
@@ -24,7 +24,7 @@ public class EmailItem : MonoBehaviour
 		m_Email = email;
 		// Any state other than Instance counts as opened; a Read mail with a nonzero value gets
 		// its own tag, every other opened state gets the third tag.
-		if (email.mailState != EmailState.Instance) //已读
+		if (email.mailState != EmailState.UnRead) //已读
         {
 			emailIcon.gameObject.SetActive(false);
 			readTag.gameObject.SetActive(true);

@@ -74,7 +74,7 @@ public class GameDataCenter {
 
     //---------鱼死亡分数和-------------
     public long GetFishCount() {
-        return m_PlayerData.m_totleKillFishScore;
+        return (long)m_PlayerData.m_totleKillFishScore;
     }
 
     public void AddFishScoreCount(uint score) {
@@ -174,7 +174,7 @@ public class GameDataCenter {
 
     //--------------------- 累计充值额度 --------------
     public int TotlePurchaseNum {
-        get { return (int)m_PlayerData.m_iPurchaseNum; }
+        get { return (int)(uint)m_PlayerData.m_iPurchaseNum; }
         // A negative value wraps in the uint cast: -1 is stored as 4294967295 and reads back as
         // -1.
         set { this.m_PlayerData.m_iPurchaseNum = (uint)value; }

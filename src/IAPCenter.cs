@@ -61,7 +61,7 @@ public class IAPCenter : MonoBehaviour
 		// The list is cleared first, so a missing or empty file leaves it empty and returns false.
 		m_orderLogList.Clear ();
 		string content = string.Empty;
-		FileUtils.FileGetString(LocalDataFileMgr.FilePath(LocalDataFileMgr.FileType.kIapLog), out content);
+		FileUtils.FileGetString(LocalDataFileMgr.FilePath(LocalDataFileMgr.FileType.kIapLog), ref content);
 		if(string.IsNullOrEmpty(content)){
 			return false;
 		}

@@ -29,12 +29,12 @@ public class LoginRewardItem : MonoBehaviour
         canGetObj.SetActive(true);
         if (FishGameApp.Instance.DataCenter.LoginRewardNum == day)
         {
-            if (FishGameApp.Instance.DataCenter.LoginRewardState != DataCenter.LoginRewardStateEnum.NotGet)
+            if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.ContinutGet)
             {
                 haveGetObj.SetActive(false);
                 DisableGetObj.SetActive(false);
             }
-            else if (FishGameApp.Instance.DataCenter.LoginRewardState == DataCenter.LoginRewardStateEnum.NotGet)
+            else if (FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.ContinutGet)
             {
                 haveGetObj.SetActive(true);
                 DisableGetObj.SetActive(false);

@@ -653,7 +653,7 @@ public class NetLogicFunc {
             {
                 UIUnFreezeCoin.Instance.Show(UICamera.mainCamera.gameObject, () =>
                 {
-                    if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.None)
+                    if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.HaveGet)
                     {
                         if (FishGameApp.Instance.DataCenter.IsHideNewIap)
                         {
@@ -671,7 +671,7 @@ public class NetLogicFunc {
             }
             else
             {
-                if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.None)
+                if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.HaveGet)
                 {
                     if (FishGameApp.Instance.DataCenter.IsHideNewIap)
                     {
@@ -750,7 +750,7 @@ public class NetLogicFunc {
 
         param.m_player.guid = param.m_InstanceGUID;
         FishGameApp.Instance.DataCenter.SetPlayerData(param.m_player);
-        if(FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.None)
+        if(FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.HaveGet)
             param.m_player.m_iLoginRewardNum--;
 
         if (NetGameDelegate.OnSynPlayerDataEvent != null)
@@ -1205,7 +1205,7 @@ public class NetLogicFunc {
         }
 
         UILoadingWidget.Instance.Hide();
-        if (param.m_result == SC_Protocol.PurchaseVerificationResult.Result.kSuccess)
+        if (param.m_result == SC_Protocol.PurchaseVerificationResult.Result.Success)
         {
             // The reward dialog shows on success even when net_guid belongs to another player.
             // Only the local gold total is limited to this player.
@@ -1345,7 +1345,7 @@ public class NetLogicFunc {
     public static void OnNoticeLoginRewardResult(SC_Protocol.NoticeLoginRewardResult param)
     {
         SDebug.Log("OnNoticeLoginRewardResult!!!!!!!!!!!!");
-        if (param.m_result == SC_Protocol.NoticeLoginRewardResult.Result.kSuccess)
+        if (param.m_result == SC_Protocol.NoticeLoginRewardResult.Result.GoldCoin)
         {
             // The state is set to HaveGet only on success, which stops the login-reward windows
             // from opening after the next login.

@@ -1,5 +1,4 @@
 using System;
-using SytaVan;
 
 //! 赋税信息
 public class TaxCollectionData

@@ -1,4 +1,3 @@
-using SytaVan;
 
 
 //! NPC信息

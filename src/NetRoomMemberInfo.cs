@@ -1,5 +1,4 @@
 using System;
-using SytaVan;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

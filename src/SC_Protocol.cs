@@ -678,7 +678,7 @@ public class SC_Protocol
                 if (!packet.PopByte(ref info.m_Index)) return false;
                 // The default BelongType only applies if the read fails, and then the method
                 // returns false anyway.
-                byte type = (byte)BelongType.LocalOnwBelong;
+                byte type = (byte)BelongType.None;
                 if (!packet.PopByte(ref type)) return false;
                 info.m_BelongType = (BelongType)type;
 
@@ -785,7 +785,7 @@ public class SC_Protocol
             member.net_guid = new Guid(net_guid);
 
             if (!packet.PopByte(ref member.m_Index)) return false;
-            byte type = (byte)BelongType.LocalOnwBelong;
+            byte type = (byte)BelongType.None;
             if (!packet.PopByte(ref type)) return false;
             member.m_BelongType = (BelongType)type;
 
@@ -1301,7 +1301,7 @@ public class SC_Protocol
 
                 // The default state only matters if the read fails, and in that case false is
                 // returned.
-                byte istate = (byte)EmailState.Readed;
+                byte istate = (byte)EmailState.Read;
                 if (!packet.PopByte(ref istate)) return false;
                 info.mailState = (EmailState) istate;
                 if (!packet.PopUInt64(ref info.SysEmailID)) return false;

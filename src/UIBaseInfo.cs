@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Text;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Player info base panel: shows coins, vouchers, VIP level and progress, and the coin lock status.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 public class UIButtonEventHandle : MonoBehaviour 
 {
@@ -71,9 +71,9 @@ public class UIButtonEventHandle : MonoBehaviour
 	{
 		UISetting.S_CLOSE_STATE = UIStateManage.Instance.CurState;
 		// While the game is loading, the room variant of the window is used.
-		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGameLoading) {
+		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
-			UIStateManage.SetState (UI_STATE.SettingRoom);
+			UIStateManage.SetState (UI_STATE.SettingWindow);
 		}
 		else {
 
@@ -86,9 +86,9 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickHelpBtn()
 	{
 		UIHelp.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGameLoading) {
+		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
-			UIStateManage.SetState (UI_STATE.HelpingRoom);
+			UIStateManage.SetState (UI_STATE.HelpWindow);
 		}
 		else {
 
@@ -100,9 +100,9 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickSupportBtn()
 	{
 		UISupport.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGameLoading) {
+		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
-			UIStateManage.SetState (UI_STATE.SupportRoom);
+			UIStateManage.SetState (UI_STATE.SupportWindow);
 		}
 		else {
 			
@@ -114,9 +114,9 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickIapBtn()
 	{
 		UIIap.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGameLoading) {
+		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
-			UIStateManage.SetState (UI_STATE.ShopRoom);
+			UIStateManage.SetState (UI_STATE.IapWindow);
 		}
 		else {
 			
@@ -140,7 +140,7 @@ public class UIButtonEventHandle : MonoBehaviour
 		if (FishGameApp.Instance.DataCenter.IsHideNewIap) {
 			
 			UILoginReward.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-			UIStateManage.SetState (UI_STATE.LoginRewardWindow);			
+			UIStateManage.SetState (UI_STATE.LoginReward);			
 		}		
 		else {
 			
@@ -161,7 +161,7 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickLoginRewardBtn() {
 
 		UILoginReward.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-		UIStateManage.SetState (UI_STATE.LoginRewardWindow);			
+		UIStateManage.SetState (UI_STATE.LoginReward);			
 		
 		AudioController.Play ("UIClick");
 	}
@@ -177,13 +177,13 @@ public class UIButtonEventHandle : MonoBehaviour
 		UIGift.S_CLOSE_STATE = UIStateManage.Instance.CurState;		
 		// In scene states other than loading and game, only the close state is set and no window
 		// opens.
-		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGameLoading) {
+		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
-			UIStateManage.SetState (UI_STATE.GiftRoom);
+			UIStateManage.SetState (UI_STATE.GiftWindow);
 		}	
 		else if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kGame) {
 			
-			UIStateManage.SetState(UI_STATE.GiftSure);
+			UIStateManage.SetState(UI_STATE.Gift);
 		}
 		
 		AudioController.Play ("UIClick");

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Mailbox screen: the list and the detail view are two objects and exactly one of them is active.

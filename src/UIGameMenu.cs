@@ -3,7 +3,7 @@ using System.Collections;
 
 public class UIGameMenu : UIState
 {
-    public static UI_STATE S_CLOSE_STATE = UI_STATE.None;
+    public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
     public TweenPosition tween;
     bool bShow;
     [SerializeField]

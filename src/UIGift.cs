@@ -4,7 +4,7 @@ using System;
 public class UIGift : UIState
 {
 
-    public static UI_STATE S_CLOSE_STATE = UI_STATE.None;
+    public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
     [SerializeField]
     UIInput input;
     [SerializeField]
@@ -32,7 +32,7 @@ public class UIGift : UIState
     }
     private void HandleResult(SC_Protocol.NoticeGiftResult param)
     {
-        if (param.m_result == SC_Protocol.NoticeGiftResult.Type.success)
+        if (param.m_result == SC_Protocol.NoticeGiftResult.Result.Success)
         {
             
             UIRewardDialog.Instance.Show( UICommon.LocalizationStringFormat("UI_Box", param.m_goldCoin ));

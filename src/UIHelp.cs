@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class UIHelp : UIState
 {
-    public static UI_STATE S_CLOSE_STATE = UI_STATE.None;
+    public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
     public GameObject rootObj;
     public GameObject contactObj;
     public GameObject fishObj;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using SC_Protocol;
+using static SC_Protocol;
 
 public class UIHuafei : UIState
 {

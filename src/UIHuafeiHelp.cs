@@ -1,11 +1,11 @@
-using SC_Protocol;
+using static SC_Protocol;
 using UnityEngine;
 
 /// <summary>
 /// Help panel that lists every room from roomInfoDic, skipping key 0.
 /// </summary>
 public class UIHuafeiHelp : UIState {
-	public static UI_STATE S_CLOSE_STATE = UI_STATE.INVALID;
+	public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
 	
 	[SerializeField]
 	private UIItemStorageDerive storage;

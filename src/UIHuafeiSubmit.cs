@@ -1,4 +1,4 @@
-using SC_Protocol;
+using static SC_Protocol;
 using UnityEngine;
 
 public class UIHuafeiSubmit : MonoBehaviour {

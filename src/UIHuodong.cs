@@ -1,9 +1,9 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 public class UIHuodong : UIState 
 {
-	public static UI_STATE S_CLOSE_STATE = UI_STATE.INVALID;
+	public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
 	
 	[SerializeField]
 	private GameObject m_item1BlockObj;

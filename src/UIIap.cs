@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Shop screen. Three panels are shown one at a time: the item list (mainObj), the SMS purchase
@@ -7,7 +7,7 @@ using SC_Protocol;
 /// </summary>
 public class UIIap : UIState {
 	
-	public static UI_STATE S_CLOSE_STATE = UI_STATE.INVALID;
+	public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
 	
 	[SerializeField]
 	private UIItemStorageDerive itemStorage;

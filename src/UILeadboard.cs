@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 
 public class UILeadboard : UIState {

@@ -1,4 +1,3 @@
-using GamePlayer;
 using UnityEngine;
 
 public class UILoginSelectAccount : UIState {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using NetBox;
-using PureMVC.Interfaces;
-using AssemblyCSharp;
 
 /// <summary>
 /// Tip that removes itself once the ping recovers.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Player info screen that switches between the base, phone, avatar and coin lock sub-panels.
@@ -14,7 +14,7 @@ public class UIPlayerInfo : UIState
     /// <summary>
     /// The UI state switched to on close; callers set it before opening this screen.
     /// </summary>
-    public static UI_STATE S_CLOSE_STATE = UI_STATE.NONE;
+    public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
 
     private void Start()
     {

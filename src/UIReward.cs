@@ -1,5 +1,5 @@
 using System.Collections;
-using SC_Protocol;
+using static SC_Protocol;
 using UnityEngine;
 
 /// <summary>
@@ -58,12 +58,12 @@ public class UIReward : UIState
         Init();
         // The countdown restarts only while fewer than five rewards have been claimed; five is the
         // cap that Loop also checks.
-        if (param.m_result == NoticeRewardResult.RewardType.kSuccess && param.m_rewardNum < 5)
+        if (param.m_result == NoticeRewardResult.Result.Success && param.m_rewardNum < 5)
         {
             StopAllCoroutines();
             StartCoroutine(Loop());
         }
-        if (param.m_result == NoticeRewardResult.RewardType.kSuccess)
+        if (param.m_result == NoticeRewardResult.Result.Success)
         {
             // m_rewardNum counts from one and the config list from zero, so the third reward reads
             // entry 2.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 using CodeStage.AntiCheat.ObscuredTypes;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// 房间界面

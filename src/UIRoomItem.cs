@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// 房间道具
@@ -70,11 +70,11 @@ public class UIRoomItem : MonoBehaviour
                     delegate()
                     {
                         UIIap.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-                        if (FishGameApp.Instance.GameState.SecneState == GameStateController.SceneState.Default)
+                        if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI)
                         {
                             // In the default scene the IAP screen opens on top of Default rather
                             // than alone.
-                            UIStateManage.SetState(UI_STATE.Default | UI_STATE.IAP);
+                            UIStateManage.SetState(UI_STATE.Ready | UI_STATE.IAP);
                         }
                         else
                         {

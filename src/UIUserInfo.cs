@@ -1,5 +1,5 @@
 using UnityEngine;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Player profile panel; vip_label and vipSpriteBackgroud may be left unassigned, the other fields

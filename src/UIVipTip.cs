@@ -1,6 +1,5 @@
 using UnityEngine;
-using System.Runtime.Remoting.Messaging;
-using SC_Protocol;
+using static SC_Protocol;
 
 /// <summary>
 /// Badge that lights up while any tier is paid for but not yet claimed.

@@ -136,7 +136,7 @@ namespace NetBox
                     else if (flag == 2)
                     {
                         NetIf.Instance.AddPacket(packet);
-                        offset += packet.length + 10;
+                        offset += (int)packet.length + 10;
                     }
                     else
                     {
