@@ -95,6 +95,7 @@ namespace UnityEngine
             try { builder(); }
             finally { building--; }
             List<GameObject> made = built.Skip(first).ToList();
+            sceneRoots = made.Where(g => g.transform.parent == null).SelectMany(g => g.components).ToList();
             foreach (GameObject go in made) foreach (Component c in go.components.ToList()) FillPlaceholders(c, 0);
             if (building == 0) { built.Clear(); WakeDeferred(); }
             return made;
@@ -113,8 +114,11 @@ namespace UnityEngine
             return asm != "UnityEngine" && asm != "Plugins" && t != typeof(object);
         }
 
+        static List<Component> sceneRoots = new List<Component>();
+
         /// <summary>Every null inspector field (public or [SerializeField]) holding a GameObject,
-        /// Transform or component gets a blank child named after the field; arrays and lists get empty ones.</summary>
+        /// Transform or component gets a blank child named after the field (or, for a component that a
+        /// root object of the same scene has, that one); arrays and lists get empty ones.</summary>
         static void FillPlaceholders(Component c, int depth)
         {
             for (Type t = c.GetType(); IsGameType(t); t = t.BaseType)
@@ -126,6 +130,8 @@ namespace UnityEngine
                     if ((object)f.GetValue(c) != null) continue;
                     if (typeof(GameObject) == ft || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
                     {
+                        Component root = ft == typeof(Transform) ? null : sceneRoots.FirstOrDefault(r => r.GetType() == ft && r != c);
+                        if (root != null) { f.SetValue(c, root); continue; }
                         if (depth > 2) continue;
                         GameObject child = new GameObject(f.Name);
                         child.transform.SetParent(c.transform, false);

@@ -1,0 +1,77 @@
+// The asset table: what Unity would load from the game's scenes and prefabs. Only root objects and
+// their components are named here (and an inspector value where the code needs one and sets none);
+// the engine stand-in fills every other inspector field with a blank placeholder.
+using System;
+using UnityEngine;
+
+public static class AssetTable
+{
+    static readonly Type[] mainSceneScreens =
+    {
+        typeof(UILoginThirdSdk), typeof(UILoginFirst), typeof(UILoginRegister), typeof(UILoginSelectAccount),
+        typeof(UIBackground), typeof(UILogo), typeof(UIRoom), typeof(UIGameMenu), typeof(UINotificationBar),
+        typeof(UIMenuList), typeof(UISetting), typeof(UIHelp), typeof(UIIap), typeof(UISupport), typeof(UIReward),
+        typeof(UIGift), typeof(UIHuafei), typeof(UIHuafeiHelp), typeof(UINetPingTip), typeof(UIHuodong),
+        typeof(UILoginReward), typeof(UIVipWindow), typeof(UILeadboard), typeof(UIPlayerInfo), typeof(UIEmail),
+    };
+
+    public static void Fill()
+    {
+        PlayerLoop.Scenes["FirstScene"] = () =>
+        {
+            PlayerLoop.Spawn("FirstScene", typeof(FirstScene));
+            PlayerLoop.Spawn<Fish_LocalNotification>("Fish_LocalNotification", n =>
+            {
+                Set(n, "Localization_Text", Resources.Load("Localization"));
+                Set(n, "badwordText", Resources.Load("BadWords"));
+            });
+            PlayerLoop.Spawn("UmengManager", typeof(UmengManager));
+            PlayerLoop.Spawn("GameRoot", typeof(DontDestroyOnLoad), typeof(QuiteApplication), typeof(UnityExceptionCatch), typeof(DebugInfo));
+        };
+        PlayerLoop.Scenes["GameInitStart"] = () =>
+        {
+            Camera();
+            PlayerLoop.Spawn("GameStart", typeof(GameStart));
+        };
+        PlayerLoop.Scenes["UIMainScene"] = () =>
+        {
+            Camera();
+            PlayerLoop.Spawn("UI Root", typeof(Camera), typeof(UICamera));
+            foreach (Type screen in mainSceneScreens) PlayerLoop.Spawn(screen.Name, screen);
+            PlayerLoop.Spawn("UIButtonEventHandle", typeof(UIButtonEventHandle));
+        };
+
+        Prefab("Prefabs/Audios/AudioController", typeof(AudioController));
+        Prefab("UI-Prefab/UILoadingWidget", typeof(UILoadingWidget));
+        Prefab("UI-Prefab/UISceneLoadingWidget", typeof(UISceneLoadingWidget));
+        Prefab("UI-Prefab/UI Root-DialogWithTwoBtn", typeof(UIDialogWithTwoBtn));
+        Prefab("UI-Prefab/UI Root-SmallDialog", typeof(UISmallDialog));
+        Prefab("UI-Prefab/UI Root-PopupDialog", typeof(UIPopupDialog));
+        Prefab("UI-Prefab/UI Root-DisconnectedDialog", typeof(UIDisconnectedDialog));
+        Prefab("UI-Prefab/UI Root-Announcement", typeof(UIAnnouncement));
+        Prefab("UI-Prefab/UI Root-QuitDialog", typeof(UIQuitDialog));
+        Prefab("UI-Prefab/UI Root-RewardTip", typeof(UIRewardDialog));
+        Prefab("UI-Prefab/UI Root-News", typeof(UINews));
+        Prefab("UI-Prefab/UI Root-WebViewDialog", typeof(UIWebViewNotice));
+        Prefab("UI-Prefab/UI Root-MoreGame", typeof(UIWebViewMoreGame));
+        Prefab("UI-Prefab/UnFreezeCoin", typeof(UIUnFreezeCoin));
+    }
+
+    static void Camera()
+    {
+        PlayerLoop.Spawn("Main Camera", typeof(Camera)).tag = "MainCamera";
+    }
+
+    static void Prefab(string path, params Type[] components)
+    {
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        PlayerLoop.Prefabs[path] = () => PlayerLoop.Spawn(name, components);
+    }
+
+    /// <summary>An inspector value on a private [SerializeField] field.</summary>
+    static void Set(object component, string field, object value)
+    {
+        component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+            .SetValue(component, value);
+    }
+}

@@ -1,0 +1,58 @@
+// The start: fills the asset table and runs the player loop from "FirstScene" until the game quits.
+// It plays the user too: each line typed is a tap on a screen's button, given as
+// "<Component> <Method> [argument]" (e.g. "UILoginThirdSdk OnClickThirdSdkLogin"), or "key Escape".
+// A line "screens" lists the screens shown.
+using System;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        AssetTable.Fill();
+        new Thread(ReadUser) { IsBackground = true }.Start();
+        PlayerLoop.Post(() => UnityEngine.Object.DontDestroyOnLoad(new GameObject("ScreenWatcher").AddComponent<ScreenWatcher>()));
+        PlayerLoop.Run("FirstScene");
+    }
+
+    static void ReadUser()
+    {
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
+            PlayerLoop.Post(() => Do(words));
+        }
+    }
+
+    static void Do(string[] words)
+    {
+        if (words[0] == "key" && words.Length > 1) { Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return; }
+        if (words[0] == "screens") { PlayerLoop.Print("Screens: " + ScreenWatcher.Shown()); return; }
+        if (words.Length < 2) return;
+        MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == words[0]);
+        if (target == null) { PlayerLoop.Print("No " + words[0] + " is shown"); return; }
+        PlayerLoop.Call(target, words[1], words.Length > 2 ? words[2] : null);
+    }
+}
+
+/// <summary>Prints the screens that are shown each time that set changes.</summary>
+public class ScreenWatcher : MonoBehaviour
+{
+    string last = string.Empty;
+
+    public static string Shown()
+    {
+        return string.Join(", ", FindObjectsOfType<UIState>().Where(s => s.m_child != null && s.m_child.gameObject.activeInHierarchy)
+            .Select(s => s.GetType().Name).OrderBy(n => n));
+    }
+
+    void LateUpdate()
+    {
+        string now = Shown();
+        if (now != last) { last = now; PlayerLoop.Print("Screens shown: " + (now.Length == 0 ? "none" : now)); }
+    }
+}

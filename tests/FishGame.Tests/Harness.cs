@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The server stand-in on free loopback ports, and the game booted on the engine stand-in as the start program does.</summary>
+public static class Harness
+{
+    public static readonly WebServer Web;
+    public static readonly GameServer Game;
+
+    static Harness()
+    {
+        Game = new GameServer(0);
+        Game.Start();
+        Web = new WebServer(0);
+        Web.GamePort = Game.Port;
+        Web.Start();
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Web.Port);
+        PlayerLoop.SaveFolder = Path.Combine(Path.GetTempPath(), "fishgame-tests-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.echo = false;
+        AssetTable.Fill();
+    }
+
+    /// <summary>Boots from FirstScene and runs until the condition holds (fails after the time is up).</summary>
+    public static void Boot(Func<bool> until, float seconds = 10f)
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.Boot("FirstScene");
+        Run(until, seconds);
+    }
+
+    public static void Run(Func<bool> until, float seconds = 10f)
+    {
+        Assert.True(PlayerLoop.RunUntil(until, seconds), "timed out; transcript:\n" + string.Join("\n", PlayerLoop.transcript));
+        Assert.Empty(PlayerLoop.errors);
+    }
+
+    public static void Frames(int count) { for (int i = 0; i < count; i++) PlayerLoop.Frame(0.02f); }
+
+    public static bool Said(string text) { lock (PlayerLoop.transcript) return PlayerLoop.transcript.Exists(l => l.Contains(text)); }
+
+    public static bool Shown<T>() where T : UIState
+    {
+        T screen = UnityEngine.Object.FindObjectOfType<T>();
+        return screen != null && screen.m_child.gameObject.activeInHierarchy;
+    }
+}
