@@ -38,6 +38,7 @@ public static class AssetTable
             Camera();
             PlayerLoop.Spawn("UI Root", typeof(Camera), typeof(UICamera));
             foreach (Type screen in mainSceneScreens) PlayerLoop.Spawn(screen.Name, screen);
+            MainSceneWiring();
             PlayerLoop.Spawn("UIButtonEventHandle", typeof(UIButtonEventHandle));
         };
 
@@ -55,6 +56,44 @@ public static class AssetTable
         Prefab("UI-Prefab/UI Root-WebViewDialog", typeof(UIWebViewNotice));
         Prefab("UI-Prefab/UI Root-MoreGame", typeof(UIWebViewMoreGame));
         Prefab("UI-Prefab/UnFreezeCoin", typeof(UIUnFreezeCoin));
+    }
+
+    /// <summary>The lists' item templates, and the parts whose objects the code expects to hold more than one component.</summary>
+    static void MainSceneWiring()
+    {
+        UIRoom room = UnityEngine.Object.FindObjectOfType<UIRoom>();
+        Storage(room, "storage", typeof(UIRoomItem));
+        Child(room, "nickNameInput", typeof(UIInputDerive), typeof(BoxCollider));
+        Storage(Screen<UIReward>(), "itemStorage", typeof(RewardItem));
+        Storage(Screen<UIIap>(), "itemStorage", typeof(UIIapItem));
+        Storage(Screen<UILeadboard>(), "itemStorage", typeof(LeadboardItem));
+        Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));
+        Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem));
+        Storage(Screen<UIEmail>(), "emailItemStorage", typeof(EmailItem));
+        Storage(Screen<UIHelp>(), "fishItemStorage", typeof(UIHelpItemScript));
+        Storage(Screen<UIHelp>(), "orderItemStorage", typeof(UIIapOrderItem));
+        Storage(Screen<UIHuafei>(), "exchangeLogStorage", typeof(UIHuafeiExchgItem));
+        Storage(Screen<UIHuafeiHelp>(), "storage", typeof(UIRoomItem));
+        Storage(Child(Screen<UIPlayerInfo>(), "changeIcon", typeof(UIChangeIcon)), "itemStorage", typeof(UIIconItem));
+    }
+
+    static T Screen<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    /// <summary>A child object for an inspector field, with its components.</summary>
+    static Component Child(Component owner, string field, params Type[] components)
+    {
+        GameObject go = PlayerLoop.Spawn(field, components);
+        go.transform.SetParent(owner.transform, false);
+        Set(owner, field, go.GetComponent(components[0]));
+        return go.GetComponent(components[0]);
+    }
+
+    /// <summary>A list (UIItemStorageDerive) whose template is an item asset with the given component; its screen builds it.</summary>
+    static void Storage(Component owner, string field, Type item)
+    {
+        UIItemStorageDerive storage = (UIItemStorageDerive)Child(owner, field, typeof(UIItemStorageDerive));
+        storage.template = PlayerLoop.Asset(item.Name, item);
+        Set(storage, "bAutoRun", false);
     }
 
     static void Camera()

@@ -1,7 +1,8 @@
 // Stand-in for Unity's AndroidJavaClass/AndroidJavaObject. The phone's Java side (its sign-in and
 // billing SDKs) is not here: "login" answers through SendMessage ok with "account|token" when
 // FISH_SDK_ACCOUNT names an account, else cancel; "pay" always answers unpaid. Only a test's own call
-// (AndroidJavaObject.PayAnswer) can make pay answer paid. Other calls are logged.
+// (AndroidJavaObject.PayAnswer) can make pay answer paid. "QuitApplication" ends the app. Other
+// calls are logged.
 using System;
 using System.Collections.Generic;
 
@@ -25,11 +26,12 @@ namespace UnityEngine
                 if (string.IsNullOrEmpty(account)) Answer((string)args[1], string.Empty);
                 else Answer((string)args[0], account + "|token-" + account);
             }
+            else if (methodName == "QuitApplication") Application.Quit();
             else if (methodName == "pay")
             {
                 string order = PayAnswer;
                 PayAnswer = null;
-                if (order != null) Answer((string)args[args.Length - 2], order);
+                if (order != null) Answer((string)args[args.Length - 2], "{\"orderId\":\"" + order + "\"}");
                 else Answer((string)args[args.Length - 1], string.Empty);
             }
         }

@@ -95,8 +95,10 @@ namespace UnityEngine
             try { builder(); }
             finally { building--; }
             List<GameObject> made = built.Skip(first).ToList();
-            sceneRoots = made.Where(g => g.transform.parent == null).SelectMany(g => g.components).ToList();
+            List<Component> outerRoots = sceneRoots;
+            sceneRoots = made.Where(g => g.transform.parent == null && g.isAsset == buildingAsset).SelectMany(g => g.components).ToList();
             foreach (GameObject go in made) foreach (Component c in go.components.ToList()) FillPlaceholders(c, 0);
+            sceneRoots = outerRoots;
             if (building == 0) { built.Clear(); WakeDeferred(); }
             return made;
         }
@@ -150,6 +152,15 @@ namespace UnityEngine
                         f.SetValue(c, Activator.CreateInstance(ft));
                 }
             }
+        }
+
+        /// <summary>An object that is an asset, not in the scene (a template an inspector field points at).</summary>
+        public static GameObject Asset(string name, params Type[] components)
+        {
+            bool was = buildingAsset;
+            buildingAsset = true;
+            try { return Build(() => Spawn(name, components)).First(g => g.transform.parent == null); }
+            finally { buildingAsset = was; }
         }
 
         internal static GameObject Prefab(string path)
@@ -488,7 +499,11 @@ namespace UnityEngine
         /// <summary>Clears every object, scene load and coroutine (for tests that boot again).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in objects.ToList())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear(); deferred.Clear(); pendingLoads.Clear(); built.Clear(); prefabCache.Clear();
             while (posted.TryDequeue(out _)) { }
             quitting = false;

@@ -27,6 +27,7 @@ public static class Harness
     /// <summary>Boots from FirstScene and runs until the condition holds (fails after the time is up).</summary>
     public static void Boot(Func<bool> until, float seconds = 10f)
     {
+        Game.DropAll();
         PlayerLoop.Reset();
         PlayerLoop.Boot("FirstScene");
         Run(until, seconds);
