@@ -1,13 +1,15 @@
 // The start: fills the asset table and runs the player loop from "FirstScene" until the game quits.
 // It plays the user too: each line typed is a tap on a screen's button, given as
 // "<Component> <Method> [argument]" (e.g. "UILoginThirdSdk OnClickThirdSdkLogin"), or "key Escape".
-// A line "screens" lists the screens shown.
+// "type <Component> <field> <text>" types into an input (or picks in a popup list), "state <UI_STATE>"
+// opens a window that no button of this build leads to (the account windows), and "screens" lists
+// the screens shown.
 using System;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
 
-public static class Program
+public static class Player
 {
     public static void Main(string[] args)
     {
@@ -32,10 +34,27 @@ public static class Program
     {
         if (words[0] == "key" && words.Length > 1) { Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return; }
         if (words[0] == "screens") { PlayerLoop.Print("Screens: " + ScreenWatcher.Shown()); return; }
+        if (words[0] == "state" && words.Length > 1) { UIStateManage.SetState((UI_STATE)Enum.Parse(typeof(UI_STATE), words[1])); return; }
+        if (words[0] == "type" && words.Length > 2)
+        {
+            string[] rest = words[2].Split(new[] { ' ' }, 2);
+            Type(words[1], rest[0], rest.Length > 1 ? rest[1] : string.Empty);
+            return;
+        }
         if (words.Length < 2) return;
         MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == words[0]);
         if (target == null) { PlayerLoop.Print("No " + words[0] + " is shown"); return; }
         PlayerLoop.Call(target, words[1], words.Length > 2 ? words[2] : null);
+    }
+
+    /// <summary>Types text into a screen's input field, or picks it in a popup list.</summary>
+    public static void Type(string component, string field, string text)
+    {
+        MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == component);
+        object box = target?.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.GetValue(target);
+        if (box is UIInput input) input.value = text;
+        else if (box is UIPopupList list) list.value = text;
+        else PlayerLoop.Print("No input " + component + "." + field);
     }
 }
 

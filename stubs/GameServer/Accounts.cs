@@ -42,7 +42,51 @@ public partial class GameServer
 
     partial void RegisterGameHandlers();
     partial void LeftGame(ServerPlayer p);
-    partial void LoggedIn(Session s);
+    partial void SendMailAndBoard(Session s);
+
+    /// <summary>The game's own tables (Resources/Cfg/FishCfg.txt), read by the project's GameConfigure.</summary>
+    public static GameConfigure Config
+    {
+        get
+        {
+            if (GameConfigure.Instance.roomInfoDic.Count == 0) GameConfigure.Instance.Initialize();
+            return GameConfigure.Instance;
+        }
+    }
+
+    /// <summary>What a login brings after the player's data: VIP, total purchase, the fish and room table, mail and the leaderboard.</summary>
+    void LoggedIn(Session s)
+    {
+        ServerPlayer p = s.player;
+        SendVip(p);
+        SC_Protocol.SynPlayerCostRMB cost = new SC_Protocol.SynPlayerCostRMB();
+        cost.m_iCostRMB = p.data.m_iPurchaseNum;
+        s.Send(cost);
+        SC_Protocol.SynFishCfg cfg = new SC_Protocol.SynFishCfg();
+        foreach (KeyValuePair<FishType, FishBaseInfo> fish in Config.fishBaseInfo)
+        {
+            SC_Protocol.SynFishCfg.Score score = new SC_Protocol.SynFishCfg.Score();
+            score.m_fishType = fish.Key;
+            score.min = (ushort)(int)fish.Value.m_iScore[0];
+            score.max = (ushort)(int)fish.Value.m_iScore[fish.Value.m_iScore.Length - 1];
+            cfg.scoreList.Add(score);
+        }
+        foreach (RoomItemInfo room in Config.roomInfoDic.Values) cfg.m_roomLimitList.Add((ushort)(room.limit / 1000));
+        cfg.m_HideNewIapFlag = HideNewIap ? (byte)1 : (byte)0;
+        s.Send(cfg);
+        SendMailAndBoard(s);
+    }
+
+    /// <summary>Setting: the client shows the login-reward window rather than the gift-pack window after login.</summary>
+    public bool HideNewIap;
+
+    public void SendVip(ServerPlayer p)
+    {
+        SC_Protocol.SynPlayerVipData vip = new SC_Protocol.SynPlayerVipData();
+        vip.m_VipLv = p.data.m_iCurVip;
+        vip.m_EffectiveTime = p.data.m_VipExpireTime;
+        p.session?.Send(vip);
+    }
 
     public ServerPlayer Find(string account) { return players.FirstOrDefault(p => p.account == account); }
 
