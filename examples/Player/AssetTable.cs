@@ -2,6 +2,7 @@
 // their components are named here (and an inspector value where the code needs one and sets none);
 // the engine stand-in fills every other inspector field with a blank placeholder.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class AssetTable
@@ -42,6 +43,8 @@ public static class AssetTable
             PlayerLoop.Spawn("UIButtonEventHandle", typeof(UIButtonEventHandle));
         };
 
+        PlayerLoop.Scenes["GameScene"] = GameScene;
+
         Prefab("Prefabs/Audios/AudioController", typeof(AudioController));
         Prefab("UI-Prefab/UILoadingWidget", typeof(UILoadingWidget));
         Prefab("UI-Prefab/UISceneLoadingWidget", typeof(UISceneLoadingWidget));
@@ -62,10 +65,10 @@ public static class AssetTable
     static void MainSceneWiring()
     {
         UIRoom room = UnityEngine.Object.FindObjectOfType<UIRoom>();
-        Storage(room, "storage", typeof(UIRoomItem));
+        Set(room, "centerOnChild", Storage(room, "storage", typeof(UIRoomItem), typeof(UICenterOnChildDerive)).GetComponent<UICenterOnChildDerive>());
         Child(room, "nickNameInput", typeof(UIInputDerive), typeof(BoxCollider));
         Storage(Screen<UIReward>(), "itemStorage", typeof(RewardItem));
-        Storage(Screen<UIIap>(), "itemStorage", typeof(UIIapItem));
+        InScrollView(Storage(Screen<UIIap>(), "itemStorage", typeof(UIIapItem)));
         Storage(Screen<UILeadboard>(), "itemStorage", typeof(LeadboardItem));
         Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));
         Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem));
@@ -77,23 +80,55 @@ public static class AssetTable
         Storage(Child(Screen<UIPlayerInfo>(), "changeIcon", typeof(UIChangeIcon)), "itemStorage", typeof(UIIconItem));
     }
 
+    /// <summary>The room: everything under one GameSceneUnload, which leaving the room destroys.</summary>
+    static void GameScene()
+    {
+        GameObject root = PlayerLoop.Spawn("GameScene", typeof(GameSceneUnload));
+        GamePlayerMgr mgr = (GamePlayerMgr)Child(root.GetComponent<GameSceneUnload>(), "GamePlayerMgr", typeof(GamePlayerMgr));
+        System.Collections.Generic.List<FishBasePlayer> seats = new System.Collections.Generic.List<FishBasePlayer>();
+        PlayerPosition[] positions = { PlayerPosition.kBottom, PlayerPosition.kBottom, PlayerPosition.kTop, PlayerPosition.kTop };
+        for (int i = 0; i < 4; i++)
+        {
+            FishBasePlayer seat = PlayerLoop.Spawn("Player" + i, typeof(FishBasePlayer)).GetComponent<FishBasePlayer>();
+            seat.transform.SetParent(mgr.transform, false);
+            seat.transform.localPosition = new Vector3(i % 2 == 0 ? -3f : 3f, i < 2 ? -3f : 3f, 0f);
+            Set(seat, "m_CannonPositon", positions[i]);
+            Cannon cannon = (Cannon)Child(seat, "cannon", typeof(Cannon));
+            Child(cannon, "fireAnimation", typeof(UISpriteAlphaAnimation), typeof(UISprite));
+            Child(cannon, "speedSkill", typeof(GameSkillSpeed), typeof(UIButton));
+            seats.Add(seat);
+        }
+        Set(mgr, "m_playList", seats);
+        Child(root.GetComponent<GameSceneUnload>(), "UserInputCapture", typeof(UserInputCapture));
+    }
+
+    /// <summary>Puts a list inside a scroll view (for code that finds the view among the list's parents).</summary>
+    static void InScrollView(Component list)
+    {
+        GameObject view = PlayerLoop.Spawn("ScrollView", typeof(UIScrollView));
+        view.transform.SetParent(list.transform.parent, false);
+        list.transform.SetParent(view.transform, false);
+    }
+
     static T Screen<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    /// <summary>A child object for an inspector field, with its components.</summary>
+    /// <summary>A child object with its components, set in the owner's inspector field of that name if it has one.</summary>
     static Component Child(Component owner, string field, params Type[] components)
     {
         GameObject go = PlayerLoop.Spawn(field, components);
         go.transform.SetParent(owner.transform, false);
-        Set(owner, field, go.GetComponent(components[0]));
+        if (owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) != null)
+            Set(owner, field, go.GetComponent(components[0]));
         return go.GetComponent(components[0]);
     }
 
     /// <summary>A list (UIItemStorageDerive) whose template is an item asset with the given component; its screen builds it.</summary>
-    static void Storage(Component owner, string field, Type item)
+    static UIItemStorageDerive Storage(Component owner, string field, Type item, params Type[] more)
     {
-        UIItemStorageDerive storage = (UIItemStorageDerive)Child(owner, field, typeof(UIItemStorageDerive));
+        UIItemStorageDerive storage = (UIItemStorageDerive)Child(owner, field, new[] { typeof(UIItemStorageDerive) }.Concat(more).ToArray());
         storage.template = PlayerLoop.Asset(item.Name, item);
         Set(storage, "bAutoRun", false);
+        return storage;
     }
 
     static void Camera()

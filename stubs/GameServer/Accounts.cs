@@ -75,7 +75,11 @@ public partial class GameServer
         cfg.m_HideNewIapFlag = HideNewIap ? (byte)1 : (byte)0;
         s.Send(cfg);
         SendMailAndBoard(s);
+        if (!string.IsNullOrEmpty(Announcement)) Announce(p, SC_Protocol.NoticeAnnouncement.EventType.kScreenScroll, Announcement);
     }
+
+    /// <summary>Setting: the announcement that scrolls in the hall's bar after each login.</summary>
+    public string Announcement = "欢迎来到捕鱼世界，祝您好运！";
 
     /// <summary>Setting: the client shows the login-reward window rather than the gift-pack window after login.</summary>
     public bool HideNewIap;

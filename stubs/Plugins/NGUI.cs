@@ -102,11 +102,23 @@ public class UIButton : UIButtonColor
     public virtual bool isEnabled { get; set; } = true;
 }
 
+/// <summary>Centres a child of its list: Recenter keeps the centred child (the first one when none is),
+/// CenterOn moves to the one given; onCenter tells which child is now centred.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
+    public delegate void OnCenterCallback(GameObject centeredObject);
+    public OnCenterCallback onCenter;
     public GameObject centeredObject { get; private set; }
-    public void Recenter() { if (centeredObject == null && transform.childCount > 0) centeredObject = transform.GetChild(0).gameObject; }
-    public void CenterOn(Transform target) { centeredObject = target == null ? null : target.gameObject; }
+    public void Recenter()
+    {
+        if ((centeredObject == null || centeredObject.transform.parent != transform) && transform.childCount > 0) centeredObject = transform.GetChild(0).gameObject;
+        if (onCenter != null) onCenter(centeredObject);
+    }
+    public void CenterOn(Transform target)
+    {
+        centeredObject = target == null ? null : target.gameObject;
+        if (onCenter != null) onCenter(centeredObject);
+    }
 }
 
 public class UIScrollView : MonoBehaviour

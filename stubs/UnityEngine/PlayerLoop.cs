@@ -118,21 +118,27 @@ namespace UnityEngine
 
         static List<Component> sceneRoots = new List<Component>();
 
+        static Component Ancestor(Transform t, Type type)
+        {
+            for (; t != null; t = t.parent) { Component a = t.gameObject.GetComponent(type); if (a != null) return a; }
+            return null;
+        }
+
         /// <summary>Every null inspector field (public or [SerializeField]) holding a GameObject,
-        /// Transform or component gets a blank child named after the field (or, for a component that a
-        /// root object of the same scene has, that one); arrays and lists get empty ones.</summary>
+        /// Transform or component gets a blank child named after the field (or, for a component that an
+        /// ancestor or a root object of the same scene has, that one); arrays and lists get empty ones.</summary>
         static void FillPlaceholders(Component c, int depth)
         {
             for (Type t = c.GetType(); IsGameType(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                     Type ft = f.FieldType;
                     if ((object)f.GetValue(c) != null) continue;
                     if (typeof(GameObject) == ft || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
                     {
-                        Component root = ft == typeof(Transform) ? null : sceneRoots.FirstOrDefault(r => r.GetType() == ft && r != c);
+                        Component root = ft == typeof(Transform) ? null : Ancestor(c.transform.parent, ft) ?? sceneRoots.FirstOrDefault(r => r.GetType() == ft && r != c);
                         if (root != null) { f.SetValue(c, root); continue; }
                         if (depth > 2) continue;
                         GameObject child = new GameObject(f.Name);
@@ -194,8 +200,10 @@ namespace UnityEngine
                 ?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
             if (method == null) return null;
             try { return method.Invoke(mb, method.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Report(e.InnerException); return null; }
+            catch (TargetInvocationException e) { Print("In " + PathOf(mb.transform) + ":"); Report(e.InnerException); return null; }
         }
+
+        static string PathOf(Transform t) { return t == null ? "?" : t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name; }
 
         static void Report(Exception e)
         {
@@ -437,7 +445,7 @@ namespace UnityEngine
             {
                 Action load = pendingLoads[0];
                 pendingLoads.RemoveAt(0);
-                load();
+                try { load(); } catch (Exception e) { Report(e); }
             }
         }
 

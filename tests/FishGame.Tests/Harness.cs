@@ -35,8 +35,8 @@ public static class Harness
 
     public static void Run(Func<bool> until, float seconds = 10f)
     {
-        Assert.True(PlayerLoop.RunUntil(until, seconds), "timed out; transcript:\n" + string.Join("\n", PlayerLoop.transcript));
-        Assert.Empty(PlayerLoop.errors);
+        bool done = PlayerLoop.RunUntil(until, seconds);
+        Assert.True(done && PlayerLoop.errors.Count == 0, (done ? "errors" : "timed out") + "; transcript:\n" + string.Join("\n", PlayerLoop.transcript));
     }
 
     public static void Frames(int count) { for (int i = 0; i < count; i++) PlayerLoop.Frame(0.02f); }
