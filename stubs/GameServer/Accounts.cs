@@ -165,6 +165,7 @@ public partial class GameServer
 
     public void SendPlayerData(ServerPlayer p)
     {
+        p.data.m_iRemainSeconds = ReliefWait(p);
         SC_Protocol.SynPlayerData syn = new SC_Protocol.SynPlayerData();
         syn.m_InstanceGUID = p.guid;
         syn.m_player = p.data;
