@@ -55,6 +55,7 @@ public static class AssetTable
         Prefab("UI-Prefab/UI Root-Announcement", typeof(UIAnnouncement));
         Prefab("UI-Prefab/UI Root-QuitDialog", typeof(UIQuitDialog));
         Prefab("UI-Prefab/UI Root-RewardTip", typeof(UIRewardDialog));
+        Wire("UI-Prefab/UI Root-RewardTip", root => Child(root.GetComponent<UIRewardDialog>(), "rewardObj", typeof(TweenScale)));
         Prefab("UI-Prefab/UI Root-News", typeof(UINews));
         Prefab("UI-Prefab/UI Root-WebViewDialog", typeof(UIWebViewNotice));
         Prefab("UI-Prefab/UI Root-MoreGame", typeof(UIWebViewMoreGame));
@@ -117,8 +118,8 @@ public static class AssetTable
     {
         GameObject go = PlayerLoop.Spawn(field, components);
         go.transform.SetParent(owner.transform, false);
-        if (owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) != null)
-            Set(owner, field, go.GetComponent(components[0]));
+        System.Reflection.FieldInfo f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+        if (f != null) f.SetValue(owner, f.FieldType == typeof(GameObject) ? (object)go : go.GetComponent(components[0]));
         return go.GetComponent(components[0]);
     }
 
@@ -131,6 +132,8 @@ public static class AssetTable
         return storage;
     }
 
+    static GameObject built;
+
     static void Camera()
     {
         PlayerLoop.Spawn("Main Camera", typeof(Camera)).tag = "MainCamera";
@@ -139,7 +142,14 @@ public static class AssetTable
     static void Prefab(string path, params Type[] components)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        PlayerLoop.Prefabs[path] = () => PlayerLoop.Spawn(name, components);
+        PlayerLoop.Prefabs[path] = () => built = PlayerLoop.Spawn(name, components);
+    }
+
+    /// <summary>Parts of a prefab that the code expects to hold a given component.</summary>
+    static void Wire(string path, Action<GameObject> setup)
+    {
+        Action build = PlayerLoop.Prefabs[path];
+        PlayerLoop.Prefabs[path] = () => { build(); setup(built); };
     }
 
     /// <summary>An inspector value on a private [SerializeField] field.</summary>

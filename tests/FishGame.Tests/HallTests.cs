@@ -4,27 +4,12 @@ using Xunit;
 
 public class HallTests
 {
-    public static void LoginToHall()
-    {
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
-        Harness.Frames(2);
-        NetLogicFunc.RequestQuickLogin();
-        Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
-        UIStateManage.SetState(UI_STATE.RoomWindow);
-        Harness.Frames(2);
-    }
-
-    public static UIRoomItem[] Rooms()
-    {
-        return Object.FindObjectsOfType<UIRoomItem>().OrderBy(r => r.itemInfo.index).ToArray();
-    }
-
     [Fact]
     public void EnteringTheFirstRoomLoadsTheGameAndLeavingReturnsToTheHall()
     {
-        LoginToHall();
-        Assert.Equal(3, Rooms().Length);
-        Rooms()[0].OnClickEnterRoom();
+        Harness.LoginToHall();
+        Assert.Equal(3, Harness.Rooms().Length);
+        Harness.Rooms()[0].OnClickEnterRoom();
         Harness.Run(() => UIStateManage.Instance.CurState == UI_STATE.GamingWindow && Object.FindObjectOfType<GameSceneUnload>() != null);
         Assert.Equal(0, (int)FishGameApp.Instance.GameState.CurRoomIndex);
         Assert.Equal(GameStateMgr.State.kGame, FishGameApp.Instance.GameState.SecneState);
@@ -40,7 +25,7 @@ public class HallTests
     [Fact]
     public void NicknameWithABadWordIsRefusedAndACleanOneIsStoredAndLocked()
     {
-        LoginToHall();
+        Harness.LoginToHall();
         UIRoom room = Object.FindObjectOfType<UIRoom>();
         Player.Type("UIRoom", "nickNameInput", "大傻逼");
         room.OnChangeNickName();
@@ -59,9 +44,9 @@ public class HallTests
     [Fact]
     public void ARoomAboveTheGoldOffersTheShopAndTheServerAnnouncementScrolls()
     {
-        LoginToHall();
+        Harness.LoginToHall();
         Harness.Run(() => Harness.Said("欢迎来到捕鱼世界，祝您好运！"));
-        UIRoomItem rich = Rooms()[2];
+        UIRoomItem rich = Harness.Rooms()[2];
         rich.OnClickEnterRoom();
         Assert.True(rich.isCenter);
         rich.OnClickEnterRoom();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,9 @@ public static class Harness
     {
         Game.DropAll();
         PlayerLoop.Reset();
+        // Screens of the last run that were destroyed while shown never unsubscribed.
+        foreach (System.Reflection.FieldInfo f in typeof(NetGameDelegate).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
+            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
         PlayerLoop.Boot("FirstScene");
         Run(until, seconds);
     }
@@ -48,4 +52,20 @@ public static class Harness
         T screen = UnityEngine.Object.FindObjectOfType<T>();
         return screen != null && screen.m_child.gameObject.activeInHierarchy;
     }
+
+    public static void LoginToHall()
+    {
+        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
+        Harness.Frames(2);
+        NetLogicFunc.RequestQuickLogin();
+        Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
+        UIStateManage.SetState(UI_STATE.RoomWindow);
+        Harness.Frames(2);
+    }
+
+    public static UIRoomItem[] Rooms()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UIRoomItem>().OrderBy(r => r.itemInfo.index).ToArray();
+    }
+
 }
