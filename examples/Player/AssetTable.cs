@@ -69,6 +69,7 @@ public static class AssetTable
         Set(room, "centerOnChild", Storage(room, "storage", typeof(UIRoomItem), typeof(UICenterOnChildDerive)).GetComponent<UICenterOnChildDerive>());
         Child(room, "nickNameInput", typeof(UIInputDerive), typeof(BoxCollider));
         Storage(Screen<UIReward>(), "itemStorage", typeof(RewardItem));
+        Child(Screen<UIReward>(), "rewardTipObj", typeof(Animation));
         InScrollView(Storage(Screen<UIIap>(), "itemStorage", typeof(UIIapItem)));
         Storage(Screen<UILeadboard>(), "itemStorage", typeof(LeadboardItem));
         Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));

@@ -13,7 +13,7 @@ public partial class GameServer
     readonly Dictionary<ServerPlayer, HashSet<string>> usedCodes = new Dictionary<ServerPlayer, HashSet<string>>();
     readonly Dictionary<ServerPlayer, List<KeyValuePair<uint, uint>>> paidOrders = new Dictionary<ServerPlayer, List<KeyValuePair<uint, uint>>>();
     readonly Dictionary<ServerPlayer, HashSet<int>> boughtGifts = new Dictionary<ServerPlayer, HashSet<int>>();
-    readonly Dictionary<ServerPlayer, DateTime> nextRelief = new Dictionary<ServerPlayer, DateTime>();
+    public readonly Dictionary<ServerPlayer, DateTime> nextRelief = new Dictionary<ServerPlayer, DateTime>();
     readonly Dictionary<ServerPlayer, List<PersonalEmailInfo>> mail = new Dictionary<ServerPlayer, List<PersonalEmailInfo>>();
     /// <summary>Relief coins are given only to a player with less gold than this.</summary>
     public ulong ReliefBelow = 1000;

@@ -36,7 +36,9 @@ public class AccountTests
         BootToLogin();
         lock (Harness.Game.state) if (Harness.Game.Find("failing01") == null)
         {
-            Harness.Game.players.Add(new ServerPlayer { account = "failing01", password = "right01", id = 999 });
+            ServerPlayer failing = new ServerPlayer { account = "failing01", password = "right01", id = 999 };
+            failing.data.m_Name = string.Empty;
+            Harness.Game.players.Add(failing);
         }
         FishGameApp.Instance.DataLogin.Account = "failing01";
         FishGameApp.Instance.DataLogin.Password = "wrong01";

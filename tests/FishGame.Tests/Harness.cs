@@ -28,6 +28,8 @@ public static class Harness
     /// <summary>Boots from FirstScene and runs until the condition holds (fails after the time is up).</summary>
     public static void Boot(Func<bool> until, float seconds = 10f)
     {
+        // The last run's connection ends before the next starts, so its disconnect cannot land in the new run.
+        try { NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest); } catch (NullReferenceException) { }
         Game.DropAll();
         PlayerLoop.Reset();
         // Screens of the last run that were destroyed while shown never unsubscribed.

@@ -18,11 +18,12 @@ public class ShopTests
 
         string account = SystemInfo.deviceUniqueIdentifier;
         long before = FishGameApp.Instance.DataCenter.GetPlayerGoldCoin();
+        int spent = FishGameApp.Instance.DataCenter.TotlePurchaseNum;
         Harness.Game.PaymentArrived(account, 120000, 12);
         AndroidJavaObject.PayAnswer = "order-0001";
         items[1].OnClickBuyIapBtn();
         Harness.Run(() => Harness.Said("购买成功，获得120000金币") && FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == before + 120000);
-        Harness.Run(() => FishGameApp.Instance.DataCenter.TotlePurchaseNum == 12);
+        Harness.Run(() => FishGameApp.Instance.DataCenter.TotlePurchaseNum == spent + 12);
         Assert.True(IAPCenter.Instance.LoadOrderData());
         Assert.Equal("order-0001", IAPCenter.Instance.m_orderLogList.Last().id);
     }

@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RewardTests
+{
+    static ServerPlayer Me() { return Harness.Game.Find(SystemInfo.deviceUniqueIdentifier); }
+
+    [Fact]
+    public void ABrokePlayerClaimsReliefCoinsOnceTheCountdownHasPassed()
+    {
+        Harness.LoginToHall();
+        UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.RewardWindow);
+        Harness.Frames(1);
+        RewardItem first = UnityEngine.Object.FindObjectsOfType<RewardItem>().First();
+        lock (Harness.Game.state) Harness.Game.SetGold(Me(), 500);
+        first.OnClickReward();
+        Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == 500);
+        Assert.False(Harness.Said("获得1000金币"));
+
+        lock (Harness.Game.state) Harness.Game.nextRelief[Me()] = DateTime.Now;
+        int claimed = Me().data.m_iAwardNum;
+        first.OnClickReward();
+        Harness.Run(() => Harness.Said("获得" + GameConfigure.Instance.rewardInfoDic[claimed].num + "金币"));
+        Assert.Equal(claimed + 1, (int)FishGameApp.Instance.DataCenter.PlayerAwardNum);
+        Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == 500 + GameConfigure.Instance.rewardInfoDic[claimed].num);
+    }
+
+    [Fact]
+    public void GiftCodesWorkOnceAndAnEmptyCodeIsNotSent()
+    {
+        Harness.LoginToHall();
+        UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.GiftWindow);
+        Harness.Frames(1);
+        UIGift gift = UnityEngine.Object.FindObjectOfType<UIGift>();
+        gift.OnClickSumbit();
+        Assert.True(Harness.Said("请输入兑换码"));
+        long before = FishGameApp.Instance.DataCenter.GetPlayerGoldCoin();
+        Player.Type("UIGift", "input", "welcome88");
+        gift.OnClickSumbit();
+        Harness.Run(() => Harness.Said("获得8800金币"));
+        Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == before + 8800);
+        Player.Type("UIGift", "input", "welcome88");
+        gift.OnClickSumbit();
+        Harness.Run(() => Harness.Said("兑换码无效或已使用"));
+    }
+
+    [Fact]
+    public void TodaysLoginRewardIsClaimedOnceAndVipUpgradesByTotalPurchase()
+    {
+        Harness.LoginToHall();
+        lock (Harness.Game.state) Me().lastRewardDay = DateTime.MinValue;
+        UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.LoginReward);
+        Harness.Frames(1);
+        Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<LoginRewardItem>().Length);
+        UnityEngine.Object.FindObjectsOfType<LoginRewardItem>()[0].OnClickGetReward();
+        Harness.Run(() => FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.HaveGet);
+        Assert.Equal(NetPlayerData.Type.HaveGet, Me().data.m_type);
+
+        byte level = (byte)(Me().data.m_iCurVip + 1);
+        lock (Harness.Game.state) Me().data.m_iPurchaseNum = 0;
+        NetLogicFunc.RequestUpgradeVIP(level);
+        Harness.Run(() => Harness.Said("VIP激活失败"));
+        lock (Harness.Game.state) Me().data.m_iPurchaseNum = (uint)GameConfigure.Instance.VipCfgDic[level].m_NeedRMB;
+        NetLogicFunc.RequestUpgradeVIP(level);
+        Harness.Run(() => FishGameApp.Instance.DataCenter.PlayerCurVIP == level);
+        Assert.True(Harness.Said("恭喜成为VIP" + level));
+    }
+
+    [Fact]
+    public void RemainingTimeShowsDaysForVipAndAClockOtherwise()
+    {
+        Localization.Load((TextAsset)Resources.Load("Localization"));
+        Assert.Equal("2天3小时4分", UICommon.GetRemainTimeFromSecond(2 * 86400 + 3 * 3600 + 4 * 60 + 5, true));
+        Assert.Equal("27:04:05", UICommon.GetRemainTimeFromSecond(86400 + 3 * 3600 + 4 * 60 + 5, false));
+        Assert.Equal("00:00:00", UICommon.GetRemainTimeFromSecond(-3, false));
+    }
+}
