@@ -55,8 +55,10 @@ public static class Harness
         return screen != null && screen.m_child.gameObject.activeInHierarchy;
     }
 
+    /// <summary>Logs a new guest (a fresh device id) into the room window.</summary>
     public static void LoginToHall()
     {
+        Environment.SetEnvironmentVariable("FISH_DEVICE_ID", "test-device-" + Guid.NewGuid().ToString("N").Substring(0, 8));
         Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
         Harness.Frames(2);
         NetLogicFunc.RequestQuickLogin();
