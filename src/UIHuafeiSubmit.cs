@@ -12,9 +12,9 @@ public class UIHuafeiSubmit : MonoBehaviour {
 		
 		AudioController.Play ("UIClick");
 
-	    // Both entries must be exactly 11 characters. Non-digits are not checked here, so the
-	    // Parse below can still throw on them.
-	    if (input0.value.Length != 11 || input1.value.Length != 11)
+	    // Both entries must be exactly 11 digits.
+	    ulong phoneNum;
+	    if (input0.value.Length != 11 || input1.value.Length != 11 || !ulong.TryParse(input0.value, out phoneNum))
 		{
 			UIPopupDialog.Instance.ShowDialogOnlyOKBtn(UICommon.GetString("UI_PhoneNumError"));
 			return;
@@ -26,8 +26,6 @@ public class UIHuafeiSubmit : MonoBehaviour {
 			return;
 		}
 		
-		ulong phoneNum = ulong.Parse (input0.value);
-				
 		NetLogicFunc.RequestExchangeHuafei (UIHuafeiItem.s_CurSelect, phoneNum);
 		
 		ExchangeHistory.ExchangeLogInfo ehinfo = new ExchangeHistory.ExchangeLogInfo ();

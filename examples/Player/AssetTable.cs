@@ -77,7 +77,12 @@ public static class AssetTable
         Storage(Screen<UIEmail>(), "emailItemStorage", typeof(EmailItem));
         Storage(Screen<UIHelp>(), "fishItemStorage", typeof(UIHelpItemScript));
         Storage(Screen<UIHelp>(), "orderItemStorage", typeof(UIIapOrderItem));
-        Storage(Screen<UIHuafei>(), "exchangeLogStorage", typeof(UIHuafeiExchgItem));
+        UIHuafei huafei = Screen<UIHuafei>();
+        Storage(huafei, "exchangeLogStorage", typeof(UIHuafeiExchgItem));
+        GameObject main = Child(huafei, "mainObj", typeof(Transform)).gameObject;
+        for (int i = 0; i < GameConfigure.Instance.huafeiExchangeDic.Count; i++)
+            Set(Child(main.transform, "UIHuafeiItem" + i, typeof(UIHuafeiItem)), "index", i);
+        Child(Child(huafei, "inputObj", typeof(Transform)), "UIHuafeiSubmit", typeof(UIHuafeiSubmit));
         Storage(Screen<UIHuafeiHelp>(), "storage", typeof(UIRoomItem));
         Storage(Child(Screen<UIPlayerInfo>(), "changeIcon", typeof(UIChangeIcon)), "itemStorage", typeof(UIIconItem));
     }

@@ -76,7 +76,7 @@ namespace UnityEngine
         public static GameObject Spawn(string name, params Type[] components)
         {
             GameObject go = new GameObject(name);
-            foreach (Type t in components) go.AddComponent(t);
+            foreach (Type t in components) if (t != typeof(Transform)) go.AddComponent(t);
             return go;
         }
 
