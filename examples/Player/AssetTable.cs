@@ -85,6 +85,9 @@ public static class AssetTable
         Child(Child(huafei, "inputObj", typeof(Transform)), "UIHuafeiSubmit", typeof(UIHuafeiSubmit));
         Storage(Screen<UIHuafeiHelp>(), "storage", typeof(UIRoomItem));
         Storage(Child(Screen<UIPlayerInfo>(), "changeIcon", typeof(UIChangeIcon)), "itemStorage", typeof(UIIconItem));
+        Component freeze = Child(Screen<UIPlayerInfo>(), "freezeCoin", typeof(UIFreezeCoin));
+        Child(Child(freeze, "oldPanel", typeof(Transform)), "oldInput", typeof(UIInput));
+        Set(freeze, "oldInput", freeze.GetComponentInChildren<UIInput>());
     }
 
     /// <summary>The room: everything under one GameSceneUnload, which leaving the room destroys.</summary>
