@@ -75,7 +75,7 @@ public static class AssetTable
         Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));
         Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem));
         Storage(Screen<UIEmail>(), "emailItemStorage", typeof(EmailItem));
-        Storage(Screen<UIHelp>(), "fishItemStorage", typeof(UIHelpItemScript));
+        Storage(Screen<UIHelp>(), "fishItemStorage", typeof(UIHelpItemScript)).maxRows = 10;
         Storage(Screen<UIHelp>(), "orderItemStorage", typeof(UIIapOrderItem));
         UIHuafei huafei = Screen<UIHuafei>();
         Storage(huafei, "exchangeLogStorage", typeof(UIHuafeiExchgItem));
@@ -85,6 +85,9 @@ public static class AssetTable
         Child(Child(huafei, "inputObj", typeof(Transform)), "UIHuafeiSubmit", typeof(UIHuafeiSubmit));
         Storage(Screen<UIHuafeiHelp>(), "storage", typeof(UIRoomItem));
         Storage(Child(Screen<UIPlayerInfo>(), "changeIcon", typeof(UIChangeIcon)), "itemStorage", typeof(UIIconItem));
+        UISetting setting = Screen<UISetting>();
+        ((UISlider)Child(setting, "soundSlider", typeof(UISlider))).onChange = setting.OnSoundSliderChange;
+        ((UISlider)Child(setting, "musicSlider", typeof(UISlider))).onChange = setting.OnMusicSliderChange;
         Component freeze = Child(Screen<UIPlayerInfo>(), "freezeCoin", typeof(UIFreezeCoin));
         Child(Child(freeze, "oldPanel", typeof(Transform)), "oldInput", typeof(UIInput));
         Set(freeze, "oldInput", freeze.GetComponentInChildren<UIInput>());

@@ -47,13 +47,14 @@ public static class Player
         PlayerLoop.Call(target, words[1], words.Length > 2 ? words[2] : null);
     }
 
-    /// <summary>Types text into a screen's input field, or picks it in a popup list.</summary>
+    /// <summary>Types text into a screen's input field, picks it in a popup list, or drags a slider to it.</summary>
     public static void Type(string component, string field, string text)
     {
         MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == component);
         object box = target?.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.GetValue(target);
         if (box is UIInput input) input.value = text;
         else if (box is UIPopupList list) list.value = text;
+        else if (box is UIProgressBar bar) bar.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
         else PlayerLoop.Print("No input " + component + "." + field);
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the game's config web server (reached through http_proxy): answers
 // .../ServerInfoCfg.php with Base64 of Configure text, .../NewYearUrl.php with the news flag and
-// .../PhoneNum.php with the support number. Plain HTTP/1.1 on 127.0.0.1, one request a connection.
+// .../PhoneNum.php with the support number, and takes feedback (.../feedback.php answers "1"). Plain HTTP/1.1 on 127.0.0.1, one request a connection.
 using System;
 using System.IO;
 using System.Net;
@@ -55,6 +55,7 @@ public class WebServer
         }
         if (path.EndsWith("/NewYearUrl.php")) return NewYear ? "1" : "0";
         if (path.EndsWith("/PhoneNum.php")) return Phone;
+        if (path.EndsWith("/feedback.php")) return "1";
         return null;
     }
 

@@ -130,9 +130,16 @@ public class UIScrollView : MonoBehaviour
 public class UIGrid : UIWidgetContainer { public void Reposition() { } }
 public class UITable : UIWidgetContainer { public void Reposition() { } }
 
+/// <summary>A bar or slider; onChange is what the inspector wires to run when the value changes.</summary>
 public class UIProgressBar : UIWidgetContainer
 {
-    public float value { get; set; }
+    float m_value;
+    public Action onChange;
+    public float value
+    {
+        get { return m_value; }
+        set { if (m_value == value) return; m_value = value; if (onChange != null) onChange(); }
+    }
 }
 
 public class UISlider : UIProgressBar { }

@@ -36,9 +36,10 @@ namespace UnityEngine
             }
         }
 
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
+        /// <summary>A call that answers: a bool answer says the device did it.</summary>
+        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return typeof(T) == typeof(bool) ? (T)(object)true : default(T); }
         public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Call<T>(methodName, args); }
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
