@@ -5,7 +5,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-public static class AssetTable
+public static partial class AssetTable
 {
     static readonly Type[] mainSceneScreens =
     {
@@ -91,28 +91,6 @@ public static class AssetTable
         Component freeze = Child(Screen<UIPlayerInfo>(), "freezeCoin", typeof(UIFreezeCoin));
         Child(Child(freeze, "oldPanel", typeof(Transform)), "oldInput", typeof(UIInput));
         Set(freeze, "oldInput", freeze.GetComponentInChildren<UIInput>());
-    }
-
-    /// <summary>The room: everything under one GameSceneUnload, which leaving the room destroys.</summary>
-    static void GameScene()
-    {
-        GameObject root = PlayerLoop.Spawn("GameScene", typeof(GameSceneUnload));
-        GamePlayerMgr mgr = (GamePlayerMgr)Child(root.GetComponent<GameSceneUnload>(), "GamePlayerMgr", typeof(GamePlayerMgr));
-        System.Collections.Generic.List<FishBasePlayer> seats = new System.Collections.Generic.List<FishBasePlayer>();
-        PlayerPosition[] positions = { PlayerPosition.kBottom, PlayerPosition.kBottom, PlayerPosition.kTop, PlayerPosition.kTop };
-        for (int i = 0; i < 4; i++)
-        {
-            FishBasePlayer seat = PlayerLoop.Spawn("Player" + i, typeof(FishBasePlayer)).GetComponent<FishBasePlayer>();
-            seat.transform.SetParent(mgr.transform, false);
-            seat.transform.localPosition = new Vector3(i % 2 == 0 ? -3f : 3f, i < 2 ? -3f : 3f, 0f);
-            Set(seat, "m_CannonPositon", positions[i]);
-            Cannon cannon = (Cannon)Child(seat, "cannon", typeof(Cannon));
-            Child(cannon, "fireAnimation", typeof(UISpriteAlphaAnimation), typeof(UISprite));
-            Child(cannon, "speedSkill", typeof(GameSkillSpeed), typeof(UIButton));
-            seats.Add(seat);
-        }
-        Set(mgr, "m_playList", seats);
-        Child(root.GetComponent<GameSceneUnload>(), "UserInputCapture", typeof(UserInputCapture));
     }
 
     /// <summary>Puts a list inside a scroll view (for code that finds the view among the list's parents).</summary>

@@ -103,6 +103,7 @@ public partial class GameServer
         ok.m_PumpValue = PumpValue;
         foreach (RoomMember m in room.members) ok.m_MemberList.Add(Info(m, p));
         p.session.Send(ok);
+        SendPump(p, FishType.None, 0);
         foreach (RoomMember m in room.members.Where(o => o.player != null && o.player != p))
         {
             SC_Protocol.NoticeUserEnterRoom notice = new SC_Protocol.NoticeUserEnterRoom();
@@ -115,6 +116,17 @@ public partial class GameServer
     {
         for (byte seat = 0; seat < 4; seat++) if (room.members.All(m => m.seat != seat)) return seat;
         return 0;
+    }
+
+    /// <summary>The room's pump (the share kept back, in thousandths) and, for one fish type, a kill
+    /// chance in percent that the client uses for that fish's next kill.</summary>
+    public void SendPump(ServerPlayer p, FishType fish, byte killPercent)
+    {
+        SC_Protocol.SynPlayerPump pump = new SC_Protocol.SynPlayerPump();
+        pump.m_iPump = PumpValue;
+        pump.m_FishType = fish;
+        pump.m_SingleFishPump = killPercent;
+        p.session?.Send(pump);
     }
 
     void LeaveRoom(ServerPlayer p)

@@ -117,6 +117,8 @@ namespace UnityEngine
         }
 
         static List<Component> sceneRoots = new List<Component>();
+        /// <summary>Public fields that the game's code sets itself at run time (no inspector value, so no placeholder).</summary>
+        public static readonly HashSet<FieldInfo> SetByCode = new HashSet<FieldInfo>();
 
         static Component Ancestor(Transform t, Type type)
         {
@@ -133,7 +135,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized || SetByCode.Contains(f) || f.IsDefined(typeof(HideInInspector), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                     Type ft = f.FieldType;
                     if ((object)f.GetValue(c) != null) continue;
                     if (typeof(GameObject) == ft || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
