@@ -71,7 +71,9 @@ public static partial class AssetTable
         Storage(Screen<UIReward>(), "itemStorage", typeof(RewardItem));
         Child(Screen<UIReward>(), "rewardTipObj", typeof(Animation));
         InScrollView(Storage(Screen<UIIap>(), "itemStorage", typeof(UIIapItem)));
-        Storage(Screen<UILeadboard>(), "itemStorage", typeof(LeadboardItem));
+        UIItemStorageDerive board = Storage(Screen<UILeadboard>(), "itemStorage", typeof(LeadboardItem));
+        board.maxColumns = 1;
+        board.maxRows = 20;
         Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));
         Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem));
         Storage(Screen<UIEmail>(), "emailItemStorage", typeof(EmailItem));
