@@ -37,4 +37,68 @@ public class GameTests
         Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == gold - cost + fish.GetScore() * cost);
         Assert.Equal((ulong)(gold - cost + fish.GetScore() * cost), (ulong)Me().data.m_iGoldCoin);
     }
+
+    [Fact]
+    public void FishDieJudgeFollowsPumpEntriesScoresRobotsAndSpecialFish()
+    {
+        GameDataCenter data = new GameDataCenter();
+        data.SetPlayerData(new NetPlayerData());
+        FishGameApp.Instance.GetType().GetField("m_DataCenter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(FishGameApp.Instance, data);
+        FishDieJudge judge = FishDieJudge.Instance;
+        data.m_bigFishPump[FishType.Fish05] = 100;
+        Assert.True(judge.JudgeDeath(6, FishType.Fish05, false, 0, null));
+        Assert.False(data.m_bigFishPump.ContainsKey(FishType.Fish05));
+        data.m_bigFishPump[FishType.Fish06] = 0;
+        Assert.False(judge.JudgeDeath(7, FishType.Fish06, false, 0, null));
+
+        data.m_PumpValue = -1000;
+        Assert.True(judge.JudgeDeath(1, FishType.Fish01, false, 0, null));
+        Assert.False(judge.JudgeDeath(0, FishType.Fish01, false, 0, null));
+        Assert.False(judge.JudgeDeath(1, FishType.None, false, 0, null));
+        data.m_PumpValue = 1.0;
+        Assert.False(Enumerable.Range(0, 50).Any(i => judge.JudgeDeath(1, FishType.Fish01, false, 0, null)));
+
+        FishBasePlayer stranger = new GameObject("stranger").AddComponent<FishBasePlayer>();
+        Assert.False(judge.JudgeDeath(1, FishType.Fish01, true, 0, stranger));
+        GameHuafeiFishMgr.s_HuafeiData = new SpecialFishData { m_bCanDie = false };
+        Assert.False(judge.JudgeDeath(5, FishType.HuaFeiFish, false, 2, null));
+        GameGoldShipFishMgr.s_GoldShipData = null;
+        Assert.False(judge.JudgeDeath(5, FishType.Ship, false, 2, null));
+    }
+
+    [Fact]
+    public void ALoopBulletBouncesOffTheScreenEdge()
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.Spawn("Main Camera", typeof(Camera)).tag = "MainCamera";
+        Bullet bullet = PlayerLoop.Spawn("bullet", typeof(Bullet)).GetComponent<Bullet>();
+        bullet.SetMoveType(BulletMoveType.bLoop);
+        bullet.speed = 1f;
+        bullet.transform.position = new Vector3(7f, 0f, 0f);
+        typeof(Bullet).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(bullet, new Vector3(1f, 0f, 0f));
+        PlayerLoop.Frame(0.1f);
+        Vector3 direction = (Vector3)typeof(Bullet).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bullet);
+        Assert.Equal(-1f, direction.x);
+        Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0f)).x, bullet.transform.position.x);
+    }
+
+    [Fact]
+    public void GamePlayerMgrSeatsTheOwnPlayerInTheBottomRow()
+    {
+        Harness.LoginToHall();
+        System.Guid me = FishGameApp.Instance.DataCenter.GetSelfGUID();
+        System.Guid other = System.Guid.NewGuid();
+        FishGameApp.Instance.GameState.CurRoomIndex = 0;
+        FishGameApp.Instance.DataCenter.RoomMemberInfo = new System.Collections.Generic.List<NetRoomMemberInfo>
+        {
+            new NetRoomMemberInfo { net_guid = other, m_Index = 0, m_BelongType = BelongType.Other, m_name = "o", m_iGoldCoin = 100UL, m_iCannonIndex = (byte)0 },
+            new NetRoomMemberInfo { net_guid = me, m_Index = 3, m_BelongType = BelongType.Own, m_name = "me", m_iGoldCoin = 100UL, m_iCannonIndex = (byte)0 },
+        };
+        Application.LoadLevelAdditiveAsync("GameScene");
+        Harness.Frames(3);
+        FishBasePlayer[] seats = Object.FindObjectOfType<GamePlayerMgr>().GetComponentsInChildren<FishBasePlayer>(true).Where(p => p.name.StartsWith("Player")).OrderBy(p => p.name).ToArray();
+        Assert.Equal(me, seats[1].net_guid);
+        Assert.Equal(other, seats[2].net_guid);
+        Assert.Equal(System.Guid.Empty, seats[0].net_guid);
+    }
 }
