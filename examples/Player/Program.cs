@@ -2,8 +2,9 @@
 // It plays the user too: each line typed is a tap on a screen's button, given as
 // "<Component> <Method> [argument]" (e.g. "UILoginThirdSdk OnClickThirdSdkLogin"), or "key Escape".
 // "type <Component> <field> <text>" types into an input (or picks in a popup list), "state <UI_STATE>"
-// opens a window that no button of this build leads to (the account windows), and "screens" lists
-// the screens shown.
+// opens a window that no button of this build leads to (the account windows), "touch <x> <y>" touches
+// the screen for a frame, "hit" makes the first flying bullet meet the nearest fish (collisions are
+// not simulated), and "screens" lists the screens shown.
 using System;
 using System.Linq;
 using System.Threading;
@@ -33,6 +34,12 @@ public static class Player
     static void Do(string[] words)
     {
         if (words[0] == "key" && words.Length > 1) { Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return; }
+        if (words[0] == "touch" && words.Length > 2)
+        {
+            Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(float.Parse(words[1]), float.Parse(words[2])) });
+            return;
+        }
+        if (words[0] == "hit") { Hit(); return; }
         if (words[0] == "screens") { PlayerLoop.Print("Screens: " + ScreenWatcher.Shown()); return; }
         if (words[0] == "state" && words.Length > 1) { UIStateManage.SetState((UI_STATE)Enum.Parse(typeof(UI_STATE), words[1])); return; }
         if (words[0] == "type" && words.Length > 2)
@@ -45,6 +52,18 @@ public static class Player
         MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == words[0]);
         if (target == null) { PlayerLoop.Print("No " + words[0] + " is shown"); return; }
         PlayerLoop.Call(target, words[1], words.Length > 2 ? words[2] : null);
+    }
+
+    /// <summary>Collisions are not simulated: this plays the engine's part for the first flying bullet
+    /// and the nearest fish.</summary>
+    static void Hit()
+    {
+        Bullet bullet = UnityEngine.Object.FindObjectsOfType<Bullet>().FirstOrDefault();
+        FishAttribute fish = bullet == null ? null : UnityEngine.Object.FindObjectsOfType<FishAttribute>()
+            .OrderBy(f => Vector3.Distance(f.transform.position, bullet.transform.position)).FirstOrDefault();
+        if (fish == null) { PlayerLoop.Print("No bullet and fish to meet"); return; }
+        PlayerLoop.Print("Bullet meets " + fish.fishType);
+        PlayerLoop.Call(bullet.GetComponentInChildren<BulletTrigger>(), "OnTriggerEnter", fish.GetComponentInChildren<Collider>());
     }
 
     /// <summary>Types text into a screen's input field, picks it in a popup list, or drags a slider to it.</summary>
