@@ -60,6 +60,7 @@ public static partial class AssetTable
         Prefab("UI-Prefab/UI Root-WebViewDialog", typeof(UIWebViewNotice));
         Prefab("UI-Prefab/UI Root-MoreGame", typeof(UIWebViewMoreGame));
         Prefab("UI-Prefab/UnFreezeCoin", typeof(UIUnFreezeCoin));
+        for (int i = 1; i <= 5; i++) Prefab("UI-Prefab/VIP/VIPPao" + i, typeof(UILabel));
     }
 
     /// <summary>The lists' item templates, and the parts whose objects the code expects to hold more than one component.</summary>
@@ -75,7 +76,11 @@ public static partial class AssetTable
         board.maxColumns = 1;
         board.maxRows = 20;
         Storage(Screen<UILoginReward>(), "m_itemStorage", typeof(LoginRewardItem));
-        Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem));
+        Storage(Screen<UIVipWindow>(), "storage", typeof(UIVIPEachItem), item =>
+        {
+            foreach (string premium in new[] { "Premiums1", "Premiums2", "Premiums3", "Premiums4" })
+                Child(item.GetComponent<UIVIPEachItem>(), premium, typeof(UILabel));
+        }, typeof(DragToScale));
         Storage(Screen<UIEmail>(), "emailItemStorage", typeof(EmailItem));
         Storage(Screen<UIHelp>(), "fishItemStorage", typeof(UIHelpItemScript)).maxRows = 10;
         Storage(Screen<UIHelp>(), "orderItemStorage", typeof(UIIapOrderItem));
@@ -118,8 +123,13 @@ public static partial class AssetTable
     /// <summary>A list (UIItemStorageDerive) whose template is an item asset with the given component; its screen builds it.</summary>
     static UIItemStorageDerive Storage(Component owner, string field, Type item, params Type[] more)
     {
+        return Storage(owner, field, item, null, more);
+    }
+
+    static UIItemStorageDerive Storage(Component owner, string field, Type item, Action<GameObject> parts, params Type[] more)
+    {
         UIItemStorageDerive storage = (UIItemStorageDerive)Child(owner, field, new[] { typeof(UIItemStorageDerive) }.Concat(more).ToArray());
-        storage.template = PlayerLoop.Asset(item.Name, item);
+        storage.template = PlayerLoop.Asset(item.Name, parts, item);
         Set(storage, "bAutoRun", false);
         return storage;
     }

@@ -26,6 +26,7 @@ public static partial class AssetTable
         }
         Set(mgr, "m_playList", seats);
         Child(root, "UserInputCapture", typeof(UserInputCapture));
+        Child(root, "Wave", typeof(WaveMaterialCtrl));
         FishGameBgMgr bg = (FishGameBgMgr)Child(root, "FishGameBgMgr", typeof(FishGameBgMgr));
         Set(bg, "bg", new[] { new Texture2D(1280, 720) });
         Templates((GameObjectTemplate)Child(root, "GameObjectTemplate", typeof(GameObjectTemplate)));

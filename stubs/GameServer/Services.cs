@@ -139,7 +139,7 @@ public partial class GameServer
         VipBaseData vip;
         res.m_result = SC_Protocol.NoticeLoginRewardResult.Result.GoldCoin;
         res.m_num = (uint)day.m_num;
-        res.m_VipAward = (ushort)(p.data.m_iCurVip > 0 && Config.VipCfgDic.TryGetValue(p.data.m_iCurVip, out vip) ? vip.m_loginGoldReward : 0);
+        res.m_VipAward = (ushort)(p.data.m_iCurVip > 0 && Config.VipCfgDic.TryGetValue(p.data.m_iCurVip - 1, out vip) ? vip.m_loginGoldReward : 0);
         p.data.m_type = NetPlayerData.Type.HaveGet;
         p.lastRewardDay = DateTime.Today;
         p.session.Send(res);
@@ -152,7 +152,7 @@ public partial class GameServer
         SC_Protocol.NoticePlayerVipUpgradeResult res = new SC_Protocol.NoticePlayerVipUpgradeResult();
         VipBaseData cfg;
         if (level <= p.data.m_iCurVip) res.m_Type = SC_Protocol.NoticePlayerVipUpgradeResult.Type.ActiveForward;
-        else if (!Config.VipCfgDic.TryGetValue(level, out cfg) || p.data.m_iPurchaseNum < cfg.m_NeedRMB) res.m_Type = SC_Protocol.NoticePlayerVipUpgradeResult.Type.Failure;
+        else if (!Config.VipCfgDic.TryGetValue(level - 1, out cfg) || p.data.m_iPurchaseNum < cfg.m_NeedRMB) res.m_Type = SC_Protocol.NoticePlayerVipUpgradeResult.Type.Failure;
         else
         {
             res.m_Type = SC_Protocol.NoticePlayerVipUpgradeResult.Type.Success;

@@ -163,11 +163,14 @@ namespace UnityEngine
         }
 
         /// <summary>An object that is an asset, not in the scene (a template an inspector field points at).</summary>
-        public static GameObject Asset(string name, params Type[] components)
+        public static GameObject Asset(string name, params Type[] components) { return Asset(name, null, components); }
+
+        /// <summary>An asset object whose parts the setup adds while it is built.</summary>
+        public static GameObject Asset(string name, Action<GameObject> setup, params Type[] components)
         {
             bool was = buildingAsset;
             buildingAsset = true;
-            try { return Build(() => Spawn(name, components)).First(g => g.transform.parent == null); }
+            try { return Build(() => { GameObject go = Spawn(name, components); if (setup != null) setup(go); }).First(g => g.transform.parent == null); }
             finally { buildingAsset = was; }
         }
 

@@ -58,11 +58,14 @@ public class RewardTests
         Harness.Run(() => FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.HaveGet);
         Assert.Equal(NetPlayerData.Type.HaveGet, Me().data.m_type);
 
+        UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.VIPWindow);
+        Harness.Frames(2);
+        Assert.Equal(GameConfigure.Instance.VipCfgDic.Count, UnityEngine.Object.FindObjectsOfType<UIVIPEachItem>().Length);
         byte level = (byte)(Me().data.m_iCurVip + 1);
         lock (Harness.Game.state) Me().data.m_iPurchaseNum = 0;
         NetLogicFunc.RequestUpgradeVIP(level);
         Harness.Run(() => Harness.Said("VIP激活失败"));
-        lock (Harness.Game.state) Me().data.m_iPurchaseNum = (uint)GameConfigure.Instance.VipCfgDic[level].m_NeedRMB;
+        lock (Harness.Game.state) Me().data.m_iPurchaseNum = (uint)GameConfigure.Instance.VipCfgDic[level - 1].m_NeedRMB;
         NetLogicFunc.RequestUpgradeVIP(level);
         Harness.Run(() => FishGameApp.Instance.DataCenter.PlayerCurVIP == level);
         Assert.True(Harness.Said("恭喜成为VIP" + level));

@@ -31,7 +31,7 @@ public class StartTests
         Assert.Equal("hot", cfg.iapInfoList[2].saleTag);
         Assert.Null(cfg.iapInfoList[0].saleTag);
         Assert.Equal(2, cfg.huafeiCfgDic[1].m_typeList.Count);
-        Assert.Equal(6, cfg.VipCfgDic.Count);
+        Assert.Equal(5, cfg.VipCfgDic.Count);
         Assert.Equal("欢迎来到捕鱼世界！", cfg.notificationInfoList[0].content);
     }
 
