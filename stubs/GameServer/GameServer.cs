@@ -32,18 +32,12 @@ public partial class GameServer
 
     public void Start()
     {
-        listener.Start();
-        new Thread(() =>
+        WebServer.Accept(listener, c =>
         {
-            while (true)
-            {
-                TcpClient c;
-                try { c = listener.AcceptTcpClient(); } catch (Exception) { return; }
-                Session s = new Session(this, c);
-                lock (sessions) sessions.Add(s);
-                new Thread(s.Run) { IsBackground = true }.Start();
-            }
-        }) { IsBackground = true }.Start();
+            Session s = new Session(this, c);
+            lock (sessions) sessions.Add(s);
+            new Thread(s.Run) { IsBackground = true }.Start();
+        });
     }
 
     public void Stop() { listener.Stop(); DropAll(); }

@@ -26,6 +26,12 @@ public class WebServer
 
     public void Start()
     {
+        Accept(listener, c => ThreadPool.QueueUserWorkItem(_ => Serve(c)));
+    }
+
+    /// <summary>Starts a listener and hands each client it accepts on, until it is stopped.</summary>
+    public static void Accept(TcpListener listener, Action<TcpClient> accepted)
+    {
         listener.Start();
         new Thread(() =>
         {
@@ -33,7 +39,7 @@ public class WebServer
             {
                 TcpClient c;
                 try { c = listener.AcceptTcpClient(); } catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Serve(c));
+                accepted(c);
             }
         }) { IsBackground = true }.Start();
     }
