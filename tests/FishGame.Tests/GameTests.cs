@@ -36,6 +36,12 @@ public class GameTests
         Assert.Equal(0, cannon.curBulletNum);
         Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == gold - cost + fish.GetScore() * cost);
         Assert.Equal((ulong)(gold - cost + fish.GetScore() * cost), (ulong)Me().data.m_iGoldCoin);
+
+        int level = FishGameApp.Instance.GameState.CurCannonIndex;
+        cannon.OnClickRightBtn();
+        Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == (level + 1) % GameConfigure.Instance.roomCannonInfoDic[0].Count);
+        cannon.OnClickLeftBtn();
+        Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == level);
     }
 
     [Fact]
