@@ -72,8 +72,7 @@ public class UIRoomItem : MonoBehaviour
                         UIIap.S_CLOSE_STATE = UIStateManage.Instance.CurState;
                         if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI)
                         {
-                            // In the default scene the IAP screen opens on top of Default rather
-                            // than alone.
+                            // In the hall the IAP screen opens on the empty (Ready) state, so alone.
                             UIStateManage.SetState(UI_STATE.Ready | UI_STATE.IAP);
                         }
                         else
