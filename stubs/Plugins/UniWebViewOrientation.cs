@@ -1,3 +1,4 @@
+// UniWebView's orientation enum, the package's own fragment that was in src/: the UniWebView stand-in beside it uses it.
 using UnityEngine;
 
 public enum UniWebViewOrientation
