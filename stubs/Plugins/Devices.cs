@@ -51,15 +51,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 public struct UniWebViewMessage
 {
-    public UniWebViewMessage(string rawMessage)
-    {
-        this.rawMessage = rawMessage;
-        int i = rawMessage.IndexOf("://", StringComparison.Ordinal);
-        string rest = i < 0 ? rawMessage : rawMessage.Substring(i + 3);
-        int q = rest.IndexOf('?');
-        path = q < 0 ? rest : rest.Substring(0, q);
-    }
-    public string rawMessage { get; private set; }
     public string path { get; private set; }
 }
 
@@ -75,7 +66,7 @@ public static class UniWebViewHelper
 }
 
 /// <summary>A browser is not here: the view records the URL, "loads" it on the next frame and
-/// answers the load event; a test may hand it a message or a close request.</summary>
+/// answers the load event.</summary>
 public class UniWebView : MonoBehaviour
 {
     public delegate void LoadCompleteDelegate(UniWebView webView, bool success, string errorMessage);
@@ -102,8 +93,6 @@ public class UniWebView : MonoBehaviour
     public void Show() { shown = true; }
     public void Hide() { shown = false; }
     public void SetSpinnerLabelText(string text) { spinnerText = text; }
-    public void ReceiveMessage(string raw) { if (OnReceivedMessage != null) OnReceivedMessage(this, new UniWebViewMessage(raw)); }
-    public bool AskClose() { return OnWebViewShouldClose == null || OnWebViewShouldClose(this); }
 }
 
 namespace Umeng

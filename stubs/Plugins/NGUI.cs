@@ -127,8 +127,6 @@ public class UIScrollView : MonoBehaviour
     public void ResetPosition() { }
 }
 
-public class UIGrid : UIWidgetContainer { public void Reposition() { } }
-public class UITable : UIWidgetContainer { public void Reposition() { } }
 
 /// <summary>A bar or slider; onChange is what the inspector wires to run when the value changes.</summary>
 public class UIProgressBar : UIWidgetContainer
@@ -144,7 +142,6 @@ public class UIProgressBar : UIWidgetContainer
 
 public class UISlider : UIProgressBar { }
 
-public class UIToggle : UIWidgetContainer { public bool value { get; set; } }
 
 public class UIPopupList : UIWidgetContainer
 {
@@ -185,11 +182,6 @@ public class TweenPosition : UITweener
     protected override void Sample(float t) { transform.localPosition = Vector3.Lerp(from, to, t); }
 }
 
-public class TweenAlpha : UITweener
-{
-    public float from = 1f, to = 1f;
-    protected override void Sample(float t) { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = Mathf.Lerp(from, to, t); }
-}
 
 public class UISpriteAnimation : MonoBehaviour
 {
@@ -232,7 +224,6 @@ public class NGUIDebug : MonoBehaviour
 public static class Localization
 {
     static readonly Dictionary<string, string> table = new Dictionary<string, string>();
-    public static string language = string.Empty;
 
     public static void Load(TextAsset asset)
     {
@@ -243,12 +234,11 @@ public static class Localization
             string line = raw.TrimEnd('\r');
             if (line.Length == 0) continue;
             List<string> cells = SplitCsv(line);
-            if (header) { header = false; language = cells.Count > 1 ? cells[1] : string.Empty; continue; }
+            if (header) { header = false; continue; }
             if (cells.Count > 1) table[cells[0]] = cells[1].Replace("\\n", "\n");
         }
     }
 
-    public static bool Exists(string key) { return table.ContainsKey(key); }
     public static string Get(string key) { return key != null && table.TryGetValue(key, out string v) ? v : key; }
 
     static List<string> SplitCsv(string line)

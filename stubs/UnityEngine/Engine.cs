@@ -10,9 +10,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; } = 1f / 30f;
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup { get { return (float)PlayerLoop.clock.Elapsed.TotalSeconds; } }
         public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
     }
 
     public static class Screen
@@ -25,7 +23,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { PlayerLoop.Print("Log: " + message); }
-        public static void LogWarning(object message) { PlayerLoop.Print("Warning: " + message); }
         public static void LogError(object message) { PlayerLoop.Print("Error: " + message); }
     }
 
@@ -39,12 +36,10 @@ namespace UnityEngine
         public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string persistentDataPath { get { return PlayerLoop.SaveFolder; } }
         public static string loadedLevelName { get { return PlayerLoop.currentScene; } }
-        /// <summary>The URLs the game asked the phone to open (printed as well).</summary>
-        public static readonly List<string> openedUrls = new List<string>();
 
         public static void LoadLevel(string name) { PlayerLoop.LoadLevel(name, false); }
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return PlayerLoop.LoadLevel(levelName, true); }
-        public static void OpenURL(string url) { openedUrls.Add(url); PlayerLoop.Print("OpenURL: " + url); }
+        public static void OpenURL(string url) { PlayerLoop.Print("OpenURL: " + url); }
         public static void Quit() { PlayerLoop.quitting = true; PlayerLoop.Print("Application.Quit"); }
     }
 
@@ -93,7 +88,6 @@ namespace UnityEngine
     public static class GUILayout
     {
         public static bool Button(string text) { return false; }
-        public static void Label(string text) { }
     }
 
     public class Texture : Object { public int width, height; }
@@ -116,7 +110,6 @@ namespace UnityEngine
         public int playCount;
         public bool Play() { playCount++; return true; }
     }
-    public class Rigidbody : Component { }
 
     public struct RaycastHit
     {

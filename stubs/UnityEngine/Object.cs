@@ -41,8 +41,8 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return PlayerLoop.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .OfType<T>().Concat(PlayerLoop.Live().Where(g => g.activeInHierarchy).OfType<T>()).ToArray();
+            List<GameObject> active = PlayerLoop.Live().Where(g => g.activeInHierarchy).ToList();
+            return active.SelectMany(g => g.components).Cast<Object>().Concat(active).OfType<T>().ToArray();
         }
     }
 
@@ -82,7 +82,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -132,7 +131,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
@@ -174,8 +172,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction { }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
@@ -198,12 +194,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName).ToList()) PlayerLoop.Stop(c);
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) PlayerLoop.Stop(routine); }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToList()) PlayerLoop.Stop(c); }
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(PlayerLoop.Delayed(time, () => PlayerLoop.Call(this, methodName, null)));
-        }
-        public static void print(object message) { Debug.Log(message); }
     }
 }

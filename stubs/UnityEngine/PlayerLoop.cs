@@ -16,7 +16,6 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal static readonly Stopwatch clock = Stopwatch.StartNew();
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> deferred = new List<Component>();
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
@@ -168,44 +167,51 @@ namespace UnityEngine
         /// <summary>An asset object whose parts the setup adds while it is built.</summary>
         public static GameObject Asset(string name, Action<GameObject> setup, params Type[] components)
         {
-            bool was = buildingAsset;
-            buildingAsset = true;
-            try { return Build(() => { GameObject go = Spawn(name, components); if (setup != null) setup(go); }).First(g => g.transform.parent == null); }
-            finally { buildingAsset = was; }
+            return BuildAsset(() => { GameObject go = Spawn(name, components); if (setup != null) setup(go); });
         }
 
         internal static GameObject Prefab(string path)
         {
             if (prefabCache.TryGetValue(path, out GameObject cached)) return cached;
             if (!Prefabs.TryGetValue(path, out Action builder)) return null;
+            return prefabCache[path] = BuildAsset(builder);
+        }
+
+        /// <summary>Builds objects that are assets (no messages, not in the scene) and answers their root.</summary>
+        static GameObject BuildAsset(Action builder)
+        {
             bool was = buildingAsset;
             buildingAsset = true;
-            try { return prefabCache[path] = Build(builder).First(g => g.transform.parent == null); }
+            try { return Build(builder).First(g => g.transform.parent == null); }
             finally { buildingAsset = was; }
         }
 
         // ---- the messages ----
 
-        static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
         /// <summary>Calls a message method by name (any access level) with no argument or with the one given.</summary>
         public static object Call(MonoBehaviour mb, string name, object arg)
         {
-            Type type = mb.GetType();
-            if (!methods.TryGetValue((type, name), out MethodInfo[] found))
-            {
-                List<MethodInfo> list = new List<MethodInfo>();
-                for (Type t = type; t != null; t = t.BaseType)
-                    list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod));
-                methods[(type, name)] = found = list.ToArray();
-            }
-            MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == (arg == null ? 0 : 1))
-                ?? found.FirstOrDefault(m => m.GetParameters().Length == 1 && arg == null && !m.GetParameters()[0].ParameterType.IsValueType)
-                ?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
+            MethodInfo method = Message(mb.GetType(), name, arg != null);
             if (method == null) return null;
             try { return method.Invoke(mb, method.GetParameters().Length == 0 ? null : new[] { arg }); }
             catch (TargetInvocationException e) { Print("In " + PathOf(mb.transform) + ":"); Report(e.InnerException); return null; }
+        }
+
+        /// <summary>The method a message of that name reaches (the most derived one; taking the argument
+        /// when there is one, else one that can take null, else none), looked up once per type.</summary>
+        static MethodInfo Message(Type type, string name, bool withArg)
+        {
+            if (methods.TryGetValue((type, name, withArg), out MethodInfo method)) return method;
+            List<MethodInfo> found = new List<MethodInfo>();
+            for (Type t = type; t != null; t = t.BaseType)
+                found.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod));
+            method = found.FirstOrDefault(m => m.GetParameters().Length == (withArg ? 1 : 0))
+                ?? found.FirstOrDefault(m => m.GetParameters().Length == 1 && !withArg && !m.GetParameters()[0].ParameterType.IsValueType)
+                ?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
+            return methods[(type, name, withArg)] = method;
         }
 
         static string PathOf(Transform t) { return t == null ? "?" : t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name; }
@@ -379,12 +385,6 @@ namespace UnityEngine
         {
             c.done = true;
             c.owner.coroutines.Remove(c);
-        }
-
-        internal static IEnumerator Delayed(float seconds, Action action)
-        {
-            yield return new WaitForSeconds(seconds);
-            action();
         }
 
         static void Step(Coroutine c)

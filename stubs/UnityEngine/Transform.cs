@@ -22,8 +22,6 @@ namespace UnityEngine
             get { return m_parent == null ? localPosition : m_parent.position + localPosition; }
             set { localPosition = m_parent == null ? value : value - m_parent.position; }
         }
-        public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
         public Transform parent
         {
@@ -68,9 +66,7 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self) { position = position + translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { localEulerAngles = localEulerAngles + axis * angle; }
-        public void Rotate(Vector3 eulerAngles) { localEulerAngles = localEulerAngles + eulerAngles; }
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {
