@@ -54,8 +54,7 @@ public static partial class AssetTable
         Prefab("UI-Prefab/UI Root-DisconnectedDialog", typeof(UIDisconnectedDialog));
         Prefab("UI-Prefab/UI Root-Announcement", typeof(UIAnnouncement));
         Prefab("UI-Prefab/UI Root-QuitDialog", typeof(UIQuitDialog));
-        Prefab("UI-Prefab/UI Root-RewardTip", typeof(UIRewardDialog));
-        Wire("UI-Prefab/UI Root-RewardTip", root => Child(root.GetComponent<UIRewardDialog>(), "rewardObj", typeof(TweenScale)));
+        Prefab("UI-Prefab/UI Root-RewardTip", root => Child(root.GetComponent<UIRewardDialog>(), "rewardObj", typeof(TweenScale)), typeof(UIRewardDialog));
         Prefab("UI-Prefab/UI Root-News", typeof(UINews));
         Prefab("UI-Prefab/UI Root-WebViewDialog", typeof(UIWebViewNotice));
         Prefab("UI-Prefab/UI Root-MoreGame", typeof(UIWebViewMoreGame));
@@ -134,24 +133,22 @@ public static partial class AssetTable
         return storage;
     }
 
-    static GameObject built;
-
     static void Camera()
     {
         PlayerLoop.Spawn("Main Camera", typeof(Camera)).tag = "MainCamera";
     }
 
-    static void Prefab(string path, params Type[] components)
+    static void Prefab(string path, params Type[] components) { Prefab(path, null, components); }
+
+    /// <summary>A prefab whose parts the setup adds (those the code expects to hold a given component).</summary>
+    static void Prefab(string path, Action<GameObject> parts, params Type[] components)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        PlayerLoop.Prefabs[path] = () => built = PlayerLoop.Spawn(name, components);
-    }
-
-    /// <summary>Parts of a prefab that the code expects to hold a given component.</summary>
-    static void Wire(string path, Action<GameObject> setup)
-    {
-        Action build = PlayerLoop.Prefabs[path];
-        PlayerLoop.Prefabs[path] = () => { build(); setup(built); };
+        PlayerLoop.Prefabs[path] = () =>
+        {
+            GameObject root = PlayerLoop.Spawn(name, components);
+            if (parts != null) parts(root);
+        };
     }
 
     /// <summary>An inspector value on a private [SerializeField] field.</summary>
