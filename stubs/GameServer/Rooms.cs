@@ -264,11 +264,12 @@ public partial class GameServer
         else ToOthers(room, null, () => syn);
     }
 
-    /// <summary>The phone-credit fish may die with a probability that grows with the shot's score.</summary>
+    /// <summary>The phone-credit fish and the gold ship may die (an even chance) with a probability
+    /// that grows with the shot's score.</summary>
     void RefreshHuafei(Session s, ushort score)
     {
         SC_Protocol.RefeshHuafeiFishResult res = new SC_Protocol.RefeshHuafeiFishResult();
-        res.m_Probability = (byte)Math.Min(100, 5 + score / 10);
+        res.m_Probability = Odds(score);
         res.m_dieType = random.Next(100) < 50 ? SC_Protocol.RefeshHuafeiFishResult.DieType.kCanDie : SC_Protocol.RefeshHuafeiFishResult.DieType.kNoDie;
         s.Send(res);
     }
@@ -276,8 +277,10 @@ public partial class GameServer
     void RefreshSpecial(Session s, ushort score)
     {
         SC_Protocol.RefeshSpecialFishResult res = new SC_Protocol.RefeshSpecialFishResult();
-        res.m_Probability = (byte)Math.Min(100, 5 + score / 10);
+        res.m_Probability = Odds(score);
         res.m_dieType = random.Next(100) < 50 ? SC_Protocol.RefeshSpecialFishResult.DieType.kCanDie : SC_Protocol.RefeshSpecialFishResult.DieType.kNoDie;
         s.Send(res);
     }
+
+    static byte Odds(ushort score) { return (byte)Math.Min(100, 5 + score / 10); }
 }
