@@ -3,16 +3,10 @@ using Xunit;
 
 public class AccountTests
 {
-    static void BootToLogin()
-    {
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
-        Harness.Frames(2);
-    }
-
     [Fact]
     public void RegisterThenLoginOpensTheHallWithTheSyncedPlayerAndSavesTheAccount()
     {
-        BootToLogin();
+        Harness.BootToLogin();
         UIStateManage.SetState(UI_STATE.RegisterWindow);
         Player.Type("UILoginRegister", "inputAccount", "register01");
         Player.Type("UILoginRegister", "inputPsw", "pass01");
@@ -33,7 +27,7 @@ public class AccountTests
     [Fact]
     public void LoginFailuresShowTheirDialogsAndDropTheConnection()
     {
-        BootToLogin();
+        Harness.BootToLogin();
         lock (Harness.Game.state) if (Harness.Game.Find("failing01") == null)
         {
             ServerPlayer failing = new ServerPlayer { account = "failing01", password = "right01", id = 999 };
@@ -55,7 +49,7 @@ public class AccountTests
     [Fact]
     public void SdkLoginLogsInWithTheSdkAccountAndACancelLogsOutToTheSdkWindow()
     {
-        BootToLogin();
+        Harness.BootToLogin();
         System.Environment.SetEnvironmentVariable("FISH_SDK_ACCOUNT", "sdkuser1");
         try
         {

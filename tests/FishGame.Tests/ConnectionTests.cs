@@ -5,18 +5,11 @@ using Xunit;
 
 public class ConnectionTests
 {
-    static void BootAndLogIn()
-    {
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
-        NetLogicFunc.RequestQuickLogin();
-        Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
-    }
-
     [Fact]
     public void HeartbeatGoesRoundUnderTheServersKey()
     {
         int before = Harness.Game.heartbeats;
-        BootAndLogIn();
+        Harness.LoginToHall();
         Harness.Run(() => Harness.Game.heartbeats > before && ClientNetWork.iSendHeartPacketCount == 0);
         Session session = Harness.Game.Online().Single(s => s.player.account == SystemInfo.deviceUniqueIdentifier);
         Assert.Equal(session.key, FishGameApp.Instance.NetSecretKey);
@@ -27,7 +20,7 @@ public class ConnectionTests
     [Fact]
     public void ServerDropShowsTheDisconnectedDialogWhoseOkReloadsGameInitStart()
     {
-        BootAndLogIn();
+        Harness.LoginToHall();
         Harness.Game.DropAll();
         Harness.Run(() => Harness.Said("与服务器的连接已断开"));
         Assert.False(FishGameApp.Instance.DataLogin.IsLogin);
@@ -39,7 +32,7 @@ public class ConnectionTests
     [Fact]
     public void ConnectingToNoServerShowsTheNetworkErrorDialog()
     {
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
+        Harness.BootToLogin();
         FishGameApp.GamePort = 1;
         NetLogicFunc.RequestQuickLogin();
         Harness.Run(() => Harness.Said("网络连接失败，请检查网络后重试"));

@@ -55,12 +55,18 @@ public static class Harness
         return screen != null && screen.m_child.gameObject.activeInHierarchy;
     }
 
+    /// <summary>Boots to the main scene with its screens started (the login window shown).</summary>
+    public static void BootToLogin()
+    {
+        Boot(() => Application.loadedLevelName == "UIMainScene");
+        Frames(2);
+    }
+
     /// <summary>Logs a new guest (a fresh device id) into the room window.</summary>
     public static void LoginToHall()
     {
         Environment.SetEnvironmentVariable("FISH_DEVICE_ID", "test-device-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
-        Harness.Frames(2);
+        BootToLogin();
         NetLogicFunc.RequestQuickLogin();
         Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
         UIStateManage.SetState(UI_STATE.RoomWindow);
@@ -71,5 +77,4 @@ public static class Harness
     {
         return UnityEngine.Object.FindObjectsOfType<UIRoomItem>().OrderBy(r => r.itemInfo.index).ToArray();
     }
-
 }

@@ -25,7 +25,7 @@ public class SettingsTests
     [Fact]
     public void EscapeAsksToQuitAndOkEndsTheLoop()
     {
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
+        Harness.BootToLogin();
         Input.keysDown.Add(KeyCode.Escape);
         Harness.Frames(1);
         Assert.True(Harness.Said("确定要退出游戏吗？"));

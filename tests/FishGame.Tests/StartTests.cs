@@ -9,8 +9,7 @@ public class StartTests
         Harness.Web.UpdateState = "none";
         Harness.Web.Phone = "400-111-2222";
         Harness.Web.NewYear = true;
-        Harness.Boot(() => Application.loadedLevelName == "UIMainScene");
-        Harness.Frames(2);
+        Harness.BootToLogin();
         Assert.True(Harness.Shown<UILoginThirdSdk>());
 
         Assert.True(Harness.Shown<UIBackground>() && Harness.Shown<UILogo>());
