@@ -291,7 +291,7 @@ public class BaiduSdkMgr : MonoBehaviour
 
         if (FishGameApp.Instance.DataLogin.IsLogin)
         {
-            UILoadingWidget.Instance.Show("UI_IAP_Check");
+            UILoadingWidget.Instance.Show(UICommon.GetString("UI_IAP_Check"));
 
             NetLogicFunc.RequestPurchaseVerification();
         }

@@ -68,7 +68,7 @@ public class BulletTrigger : MonoBehaviour
 					other.transform.GetComponent<tk2dSpriteTweenColor>().Play();
 				}
 				bool flag = true;
-				// In the Primary room a rival's kill is dropped if it would push that rival's
+				// In the newbie room a rival's kill is dropped if it would push that rival's
 				// coins past room 1's limit; e.g. 900 coins plus score 10 times multiple 20 gives
 				// 1100, over a limit of 1000.
 				if (this.bullet.cannon.m_Player.m_BelongType == BelongType.Other && FishGameApp.Instance.GameState.CurRoomIndex == RoomType.NEWBIE_ROOM)

@@ -671,8 +671,7 @@ public class Cannon : MonoBehaviour {
 			if ((uint)curScore <= (ulong)info.m_iGoldCoin) {
 				return true;
 			} else {
-				// Only the local player sees the out-of-coins dialog. Its button opens the hall or
-				// in-game shop, depending on the current scene.
+				// Only the local player sees the out-of-coins dialog. Its button opens the shop.
 				if (m_Player.m_BelongType == BelongType.Own) {
 					UISmallDialog.Instance.ShowDialog(UICommon.GetString("UI_NeedMoney"), delegate {
 

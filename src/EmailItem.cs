@@ -22,7 +22,7 @@ public class EmailItem : MonoBehaviour
 	public void Initialize(PersonalEmailInfo email)
     {
 		m_Email = email;
-		// Any state other than Instance counts as opened; a Read mail with a nonzero value gets
+		// Any state other than UnRead counts as opened; a Read mail with a nonzero value gets
 		// its own tag, every other opened state gets the third tag.
 		if (email.mailState != EmailState.UnRead) //已读
         {

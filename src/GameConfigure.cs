@@ -287,7 +287,7 @@ public class GameConfigure
     }
 
     /// <summary>
-    /// VIP level equals the row position, so rows must be listed from level 0 upward.
+    /// Row i holds VIP level i + 1: the first row is VIP 1.
     /// </summary>
     void LoadVipInfo()
     {

@@ -690,8 +690,7 @@ public class NetLogicFunc {
             FishGameApp.Instance.DataLogin.IsLogin = false;
             UIPopupDialog.Instance.ShowDialog(UICommon.GetString("UI_Login_LoggedIn"), null);
             UILoadingWidget.Instance.Hide();
-            // The connection is closed with kRequest after this login failure.
-            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
 
             //如果已在线强退平台账户
             BaiduSdkMgr.Instance.Logout();
@@ -701,14 +700,14 @@ public class NetLogicFunc {
             FishGameApp.Instance.DataLogin.IsLogin = false;
             UIPopupDialog.Instance.ShowDialog(UICommon.GetString("UI_Login_NoExistAccount"), null);
             UILoadingWidget.Instance.Hide();
-            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
         }
         else if (param.m_result == SC_Protocol.LoginResult.Result.kAccountError)
         {
             FishGameApp.Instance.DataLogin.IsLogin = false;
             UIPopupDialog.Instance.ShowDialog(UICommon.GetString("UI_Login_AccountorPswError"), null);
             UILoadingWidget.Instance.Hide();
-            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
         }
 
         if (NetGameDelegate.OnLoginResultEvent != null)
@@ -723,7 +722,7 @@ public class NetLogicFunc {
         if (param.m_result == SC_Protocol.LogOutResult.Result.kSuccess)
         {
             FishGameApp.Instance.DataLogin.IsLogin = false;
-            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+            NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
             BaiduSdkMgr.Instance.Logout();
         }
         else 

@@ -70,7 +70,6 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickSettingBtn()
 	{
 		UISetting.S_CLOSE_STATE = UIStateManage.Instance.CurState;
-		// While the game is loading, the room variant of the window is used.
 		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
 			UIStateManage.SetState (UI_STATE.SettingWindow);
@@ -175,8 +174,6 @@ public class UIButtonEventHandle : MonoBehaviour
 	public void OnClickGiftBtn() 
 	{
 		UIGift.S_CLOSE_STATE = UIStateManage.Instance.CurState;		
-		// In scene states other than loading and game, only the close state is set and no window
-		// opens.
 		if (FishGameApp.Instance.GameState.SecneState == GameStateMgr.State.kUI) {
 			
 			UIStateManage.SetState (UI_STATE.GiftWindow);

@@ -9,7 +9,7 @@ public class UILoginReward : UIState
 {
 
     /// <summary>
-    /// State to switch to when closed; stays None unless a caller sets it before opening.
+    /// State to switch to when closed; stays Ready unless a caller sets it before opening.
     /// </summary>
     public static UI_STATE S_CLOSE_STATE = UI_STATE.Ready;
 

@@ -61,8 +61,7 @@ public class UILoginSelectAccount : UIState {
 		{
 			loginUser = UICommon.GetString("UI_Login_Visitor") + " " + SystemInfo.deviceModel;
 		}
-		// The welcome text is always given an empty argument, so loginUser is never shown.
-		m_LabelWelcome.text = UICommon.LocalizationStringFormat("UI_Login_Welcome" , string.Empty);
+		m_LabelWelcome.text = UICommon.LocalizationStringFormat("UI_Login_Welcome" , loginUser);
 	}
 	
 	public override void Hide () 

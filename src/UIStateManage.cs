@@ -91,7 +91,7 @@ public class UIStateManage
     public static void SetState(UI_STATE state)
     {
         // Setting the same state again does not call Notify.
-        if (Instance.m_nCurState != state)
+        if (!haveState(state))
         {
             Instance.m_nCurState = state;
             Instance.Notify();
@@ -100,7 +100,7 @@ public class UIStateManage
 
     public static void AddState(UI_STATE state)
     {
-        if (Instance.m_nCurState != state)
+        if (!haveState(state))
         {
             Instance.m_nCurState = (state)| Instance.m_nCurState;
             Instance.Notify();

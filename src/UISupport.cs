@@ -53,7 +53,7 @@ public class UISupport : UIState
 
         WWW www = new WWW(FishGameApp.FeedbackServer, form);
         yield return www;
-        // On a network error the loading widget is not hidden here.
+        UILoadingWidget.Instance.Hide();
         if (www.error != null)
         {
             SDebug.Log(www.error);
@@ -63,7 +63,6 @@ public class UISupport : UIState
                 null, UILayerSortingConfig.POPUP_UI_LAYER);
             yield break;
         }
-        UILoadingWidget.Instance.Hide();
 
         // The server reply must be exactly "1" to count as success; any other text is treated as
         // failure and the input is kept.

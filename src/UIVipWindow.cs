@@ -202,7 +202,8 @@ public class UIVipWindow : UIState
 
 	public void OnClickOpenIap()
 	{
-		UIStateManage.SetState(UI_STATE.RoomWindow);
+		UIIap.S_CLOSE_STATE = UIStateManage.Instance.CurState;
+		UIStateManage.SetState(UI_STATE.IapWindow);
 		AudioController.Play("UIClick");
 	}
 }

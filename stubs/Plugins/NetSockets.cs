@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace NetSockets
 {
-    public enum NetStoppedReason { kManual, kRequest, kRequestLogOut, kServerLose, kException, kRemote }
+    public enum NetStoppedReason { kManual, kRequestLogOut, kServerLose, kException, kRemote }
 
     public class NetObject
     {

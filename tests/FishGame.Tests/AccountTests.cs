@@ -25,7 +25,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void LoginFailuresShowTheirDialogsAndDropTheConnection()
+    public void LoginFailuresAndALogoutDropTheConnectionQuietlyAndTheNextLoginWorks()
     {
         Harness.BootToLogin();
         lock (Harness.Game.state) if (Harness.Game.Find("failing01") == null)
@@ -44,6 +44,18 @@ public class AccountTests
         NetLogicFunc.RequestAccountLogin();
         Harness.Run(() => Harness.Said("账号不存在"));
         Assert.False(FishGameApp.Instance.DataLogin.IsLogin);
+        Harness.Run(() => !NetBox.ClientNetWork.Instance.IsConnected);
+
+        FishGameApp.Instance.DataLogin.Account = "failing01";
+        FishGameApp.Instance.DataLogin.Password = "right01";
+        NetLogicFunc.RequestAccountLogin();
+        Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
+        NetLogicFunc.RequestLogout();
+        Harness.Run(() => !NetBox.ClientNetWork.Instance.IsConnected && UIStateManage.Instance.CurState == UI_STATE.ThirdSDKLoginWindow);
+        Harness.Frames(5);
+        NetLogicFunc.RequestAccountLogin();
+        Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin);
+        Assert.False(Harness.Said("与服务器的连接已断开"));
     }
 
     [Fact]

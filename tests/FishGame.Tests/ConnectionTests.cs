@@ -14,7 +14,7 @@ public class ConnectionTests
         Session session = Harness.Game.Online().Single(s => s.player.account == SystemInfo.deviceUniqueIdentifier);
         Assert.Equal(session.key, FishGameApp.Instance.NetSecretKey);
         Assert.True(ClientNetWork.Ping >= 0);
-        ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+        ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
     }
 
     [Fact]
@@ -27,6 +27,25 @@ public class ConnectionTests
         Assert.Equal(string.Empty, FishGameApp.Instance.NetSecretKey);
         UIDisconnectedDialog.Instance.OnClickOK();
         Harness.Run(() => Application.loadedLevelName == "GameInitStart");
+    }
+
+    class CountingScreen : UIState
+    {
+        public int shows;
+        public override void Show() { shows++; }
+    }
+
+    [Fact]
+    public void AddingAStateThatIsAlreadySetShowsNoScreenAgain()
+    {
+        UIStateManage.Instance.Initialize();
+        CountingScreen tip = new GameObject("tip").AddComponent<CountingScreen>();
+        UIStateManage.Register(UI_STATE.NetPingTip, tip);
+        UIStateManage.SetState(UI_STATE.RoomWindow);
+        UIStateManage.AddState(UI_STATE.NetPingTip);
+        UIStateManage.AddState(UI_STATE.NetPingTip);
+        UIStateManage.Instance.Initialize();
+        Assert.Equal(1, tip.shows);
     }
 
     [Fact]

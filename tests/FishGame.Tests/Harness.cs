@@ -29,7 +29,7 @@ public static class Harness
     public static void Boot(Func<bool> until, float seconds = 10f)
     {
         // The last run's connection ends before the next starts, so its disconnect cannot land in the new run.
-        try { NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest); } catch (NullReferenceException) { }
+        try { NetBox.ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut); } catch (NullReferenceException) { }
         Game.DropAll();
         PlayerLoop.Reset();
         // Screens of the last run that were destroyed while shown never unsubscribed.

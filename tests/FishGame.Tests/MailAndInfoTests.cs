@@ -56,7 +56,7 @@ public class MailAndInfoTests
         Harness.Run(() => Harness.Said("密码设置成功"));
         Assert.Equal(4321, (int)Harness.Game.Find(SystemInfo.deviceUniqueIdentifier).data.m_goldLockPsw);
 
-        ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequest);
+        ClientNetWork.Instance.DisConnected(NetSockets.NetStoppedReason.kRequestLogOut);
         Harness.Run(() => !FishGameApp.Instance.DataLogin.IsLogin && !ClientNetWork.Instance.IsConnected);
         NetLogicFunc.RequestQuickLogin();
         Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin && Object.FindObjectOfType<UIUnFreezeCoin>() != null);
