@@ -54,7 +54,7 @@ public partial class GameServer
         }
     }
 
-    /// <summary>What a login brings after the player's data: VIP, total purchase, the fish and room table, mail and the leaderboard.</summary>
+    /// <summary>What a login brings after the login result: VIP, total purchase, mail and the leaderboard.</summary>
     void LoggedIn(Session s)
     {
         ServerPlayer p = s.player;
@@ -62,6 +62,13 @@ public partial class GameServer
         SC_Protocol.SynPlayerCostRMB cost = new SC_Protocol.SynPlayerCostRMB();
         cost.m_iCostRMB = p.data.m_iPurchaseNum;
         s.Send(cost);
+        SendMailAndBoard(s);
+        if (!string.IsNullOrEmpty(Announcement)) Announce(p, SC_Protocol.NoticeAnnouncement.EventType.kScreenScroll, Announcement);
+    }
+
+    /// <summary>The fish and room table with the gift-pack window flag, which the login result's handler reads.</summary>
+    void SendFishCfg(Session s)
+    {
         SC_Protocol.SynFishCfg cfg = new SC_Protocol.SynFishCfg();
         foreach (KeyValuePair<FishType, FishBaseInfo> fish in Config.fishBaseInfo)
         {
@@ -74,8 +81,6 @@ public partial class GameServer
         foreach (RoomItemInfo room in Config.roomInfoDic.Values) cfg.m_roomLimitList.Add((ushort)(room.limit / 1000));
         cfg.m_HideNewIapFlag = HideNewIap ? (byte)1 : (byte)0;
         s.Send(cfg);
-        SendMailAndBoard(s);
-        if (!string.IsNullOrEmpty(Announcement)) Announce(p, SC_Protocol.NoticeAnnouncement.EventType.kScreenScroll, Announcement);
     }
 
     /// <summary>Setting: the announcement that scrolls in the hall's bar after each login.</summary>
@@ -134,7 +139,7 @@ public partial class GameServer
         Enter(s, p, p.session != null ? SC_Protocol.LoginResult.Result.kLoggedIn : SC_Protocol.LoginResult.Result.kSuccess, 0);
     }
 
-    /// <summary>On success the player's data goes first, then the login result, then what a login brings.</summary>
+    /// <summary>On success the player's data and the fish config go first, then the login result, then what a login brings.</summary>
     void Enter(Session s, ServerPlayer p, SC_Protocol.LoginResult.Result result, byte state)
     {
         Log("login " + (p == null ? "?" : p.account) + ": " + result);
@@ -144,6 +149,7 @@ public partial class GameServer
             p.session = s;
             NewDay(p);
             SendPlayerData(p);
+            SendFishCfg(s);
         }
         SC_Protocol.LoginResult res = new SC_Protocol.LoginResult();
         res.m_result = result;
@@ -153,14 +159,15 @@ public partial class GameServer
         if (result == SC_Protocol.LoginResult.Result.kSuccess) LoggedIn(s);
     }
 
-    /// <summary>The daily login reward: claimable again each new day, the day count going on while no day is missed.</summary>
+    /// <summary>The daily login reward: claimable again each new day. The count is the days claimed in the streak,
+    /// so today's reward is the one at that index; a missed day or the seventh day done starts again at 0.</summary>
     void NewDay(ServerPlayer p)
     {
         DateTime today = DateTime.Today;
         if (p.lastRewardDay == today) { p.data.m_type = NetPlayerData.Type.HaveGet; return; }
         bool goesOn = p.lastRewardDay == today.AddDays(-1) && p.data.m_iLoginRewardNum < 7;
         p.data.m_type = goesOn ? NetPlayerData.Type.ContinutGet : NetPlayerData.Type.NewStart;
-        p.data.m_iLoginRewardNum = (byte)(goesOn ? p.data.m_iLoginRewardNum + 1 : 1);
+        if (!goesOn) p.data.m_iLoginRewardNum = 0;
     }
 
     public void SendPlayerData(ServerPlayer p)

@@ -95,6 +95,7 @@ public class Session
     public readonly string key;
     public ServerPlayer player;
     int closed;
+    Timer dropTimer;
 
     public Session(GameServer server, TcpClient tcp)
     {
@@ -112,7 +113,7 @@ public class Session
             hello.m_key = key;
             Write(hello.Pack().ByteArray());
             if (server.DropAfterSeconds > 0)
-                new Timer(_ => Close(), null, (int)(server.DropAfterSeconds * 1000), Timeout.Infinite);
+                dropTimer = new Timer(_ => Close(), null, (int)(server.DropAfterSeconds * 1000), Timeout.Infinite);
             byte[] frame;
             while ((frame = NetFrame.Read(tcp.GetStream())) != null)
             {

@@ -218,6 +218,7 @@ public partial class GameServer
     {
         Room room = RoomOf(p);
         if (room == null) return;
+        if (hit.m_score == 0) { Log(p.account + " misses"); return; }
         FishBaseInfo fish;
         uint score = 0;
         if (Config.fishBaseInfo.TryGetValue(hit.m_type, out fish))

@@ -13,6 +13,8 @@ public partial class GameServer
     readonly Dictionary<ServerPlayer, HashSet<string>> usedCodes = new Dictionary<ServerPlayer, HashSet<string>>();
     readonly Dictionary<ServerPlayer, List<KeyValuePair<uint, uint>>> paidOrders = new Dictionary<ServerPlayer, List<KeyValuePair<uint, uint>>>();
     readonly Dictionary<ServerPlayer, HashSet<int>> boughtGifts = new Dictionary<ServerPlayer, HashSet<int>>();
+    /// <summary>The gift pack each player last asked to buy, bought once a payment of its price is verified.</summary>
+    readonly Dictionary<ServerPlayer, int> askedGifts = new Dictionary<ServerPlayer, int>();
     public readonly Dictionary<ServerPlayer, DateTime> nextRelief = new Dictionary<ServerPlayer, DateTime>();
     readonly Dictionary<ServerPlayer, List<PersonalEmailInfo>> mail = new Dictionary<ServerPlayer, List<PersonalEmailInfo>>();
     /// <summary>Relief coins are given only to a player with less gold than this.</summary>
@@ -62,6 +64,12 @@ public partial class GameServer
         res.m_result = SC_Protocol.PurchaseVerificationResult.Result.Success;
         res.m_goldCoin = order.Key;
         p.data.m_iPurchaseNum = p.data.m_iPurchaseNum + order.Value;
+        int gift;
+        if (askedGifts.TryGetValue(p, out gift) && (uint)Config.iapGiftInfoList[gift].costRMB == order.Value)
+        {
+            Of(boughtGifts, p).Add(gift);
+            askedGifts.Remove(p);
+        }
         p.session.Send(res);
         SetGold(p, p.data.m_iGoldCoin + order.Key);
         SC_Protocol.SynPlayerCostRMB cost = new SC_Protocol.SynPlayerCostRMB();
@@ -69,12 +77,13 @@ public partial class GameServer
         p.session.Send(cost);
     }
 
-    /// <summary>Each gift pack may be bought once.</summary>
+    /// <summary>Each gift pack may be bought once: it may be asked for until a payment for it is verified.</summary>
     void CanBuyGift(ServerPlayer p, byte index)
     {
         SC_Protocol.NoticeCanBuyGift res = new SC_Protocol.NoticeCanBuyGift();
         res.m_index = index;
-        bool ok = index < Config.iapGiftInfoList.Count && Of(boughtGifts, p).Add(index);
+        bool ok = index < Config.iapGiftInfoList.Count && !Of(boughtGifts, p).Contains(index);
+        if (ok) askedGifts[p] = index;
         res.m_state = ok ? SC_Protocol.NoticeCanBuyGift.State.success : SC_Protocol.NoticeCanBuyGift.State.fail;
         p.session.Send(res);
     }
@@ -125,12 +134,12 @@ public partial class GameServer
         if (res.m_result == SC_Protocol.NoticeGiftResult.Result.Success) SetGold(p, p.data.m_iGoldCoin + gold);
     }
 
-    /// <summary>Today's login reward by the day count, with the VIP level's login bonus; once a day.</summary>
+    /// <summary>Today's login reward by the days claimed in the streak, with the VIP level's login bonus; once a day.</summary>
     void LoginReward(ServerPlayer p)
     {
         SC_Protocol.NoticeLoginRewardResult res = new SC_Protocol.NoticeLoginRewardResult();
         LoginRewardData day;
-        if (p.data.m_type == NetPlayerData.Type.HaveGet || !Config.loginRewardDic.TryGetValue(p.data.m_iLoginRewardNum - 1, out day))
+        if (p.data.m_type == NetPlayerData.Type.HaveGet || !Config.loginRewardDic.TryGetValue(p.data.m_iLoginRewardNum, out day))
         {
             res.m_result = SC_Protocol.NoticeLoginRewardResult.Result.Fail;
             p.session.Send(res);
@@ -141,6 +150,7 @@ public partial class GameServer
         res.m_num = (uint)day.m_num;
         res.m_VipAward = (ushort)(p.data.m_iCurVip > 0 && Config.VipCfgDic.TryGetValue(p.data.m_iCurVip - 1, out vip) ? vip.m_loginGoldReward : 0);
         p.data.m_type = NetPlayerData.Type.HaveGet;
+        p.data.m_iLoginRewardNum++;
         p.lastRewardDay = DateTime.Today;
         p.session.Send(res);
         SetGold(p, p.data.m_iGoldCoin + res.m_num + res.m_VipAward);

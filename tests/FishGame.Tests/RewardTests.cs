@@ -47,16 +47,23 @@ public class RewardTests
     }
 
     [Fact]
-    public void TodaysLoginRewardIsClaimedOnceAndVipUpgradesByTotalPurchase()
+    public void ANewPlayersFirstClaimPaysDayOneOnceAndVipUpgradesByTotalPurchase()
     {
         Harness.LoginToHall();
-        lock (Harness.Game.state) Me().lastRewardDay = DateTime.MinValue;
+        Assert.Equal(0, FishGameApp.Instance.DataCenter.LoginRewardNum);
+        int replies = 0;
+        NetGameDelegate.OnNoticeLoginRewardResult += r => replies++;
+        ulong before = Me().data.m_iGoldCoin;
         UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.LoginReward);
         Harness.Frames(1);
         Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<LoginRewardItem>().Length);
         UnityEngine.Object.FindObjectsOfType<LoginRewardItem>()[0].OnClickGetReward();
-        Harness.Run(() => FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.HaveGet);
-        Assert.Equal(NetPlayerData.Type.HaveGet, Me().data.m_type);
+        Harness.Run(() => replies == 1);
+        Assert.True(Harness.Said("获得" + GameConfigure.Instance.loginRewardDic[0].m_num + "金币"));
+        Assert.Equal(before + (ulong)GameConfigure.Instance.loginRewardDic[0].m_num, (ulong)Me().data.m_iGoldCoin);
+        UnityEngine.Object.FindObjectsOfType<LoginRewardItem>()[0].OnClickGetReward();
+        Harness.Run(() => replies == 2);
+        Assert.Equal(before + (ulong)GameConfigure.Instance.loginRewardDic[0].m_num, (ulong)Me().data.m_iGoldCoin);
 
         UIStateManage.SetState(UI_STATE.RoomWindow | UI_STATE.VIPWindow);
         Harness.Frames(2);

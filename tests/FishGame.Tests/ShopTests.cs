@@ -29,16 +29,25 @@ public class ShopTests
     }
 
     [Fact]
-    public void AGiftPackCanBeBoughtOnlyOnce()
+    public void AGiftPackCanBeTriedUntilAPaymentForItIsVerifiedAndThenNotBoughtAgain()
     {
         Harness.LoginToHall();
         UIStateManage.SetState(UI_STATE.HuodongWindow);
         Harness.Frames(1);
-        int pays = AndroidJavaObject.calls.Count(c => c == "pay") + 1;
-        Object.FindObjectOfType<UIButtonEventHandle>().OnClickBuyNewGift_0Btn();
-        Harness.Run(() => AndroidJavaObject.calls.Count(c => c == "pay") == pays && !IAPCenter.Instance.IsBuying);
-        Object.FindObjectOfType<UIButtonEventHandle>().OnClickBuyNewGift_0Btn();
+        UIButtonEventHandle buttons = Object.FindObjectOfType<UIButtonEventHandle>();
+        int pays = AndroidJavaObject.calls.Count(c => c == "pay");
+        buttons.OnClickBuyNewGift_0Btn();
+        Harness.Run(() => AndroidJavaObject.calls.Count(c => c == "pay") == pays + 1 && !IAPCenter.Instance.IsBuying);
+        buttons.OnClickBuyNewGift_0Btn();
+        Harness.Run(() => AndroidJavaObject.calls.Count(c => c == "pay") == pays + 2 && !IAPCenter.Instance.IsBuying);
+
+        IapInfo pack = GameConfigure.Instance.iapGiftInfoList[0];
+        Harness.Game.PaymentArrived(SystemInfo.deviceUniqueIdentifier, (uint)(int)pack.rewardCoin, (uint)(float)pack.costRMB);
+        AndroidJavaObject.PayAnswer = "order-gift";
+        buttons.OnClickBuyNewGift_0Btn();
+        Harness.Run(() => Harness.Said("购买成功，获得" + pack.rewardCoin + "金币"));
+        buttons.OnClickBuyNewGift_0Btn();
         Harness.Run(() => Harness.Said("您已经购买过该礼包"));
-        Assert.Equal(pays, AndroidJavaObject.calls.Count(c => c == "pay"));
+        Assert.Equal(pays + 3, AndroidJavaObject.calls.Count(c => c == "pay"));
     }
 }
