@@ -19,7 +19,9 @@ public static partial class AssetTable
             FishBasePlayer seat = (FishBasePlayer)Child(mgr, "Player" + i, typeof(FishBasePlayer));
             seat.transform.localPosition = new Vector3(i % 2 == 0 ? -3f : 3f, i < 2 ? -3f : 3f, 0f);
             Set(seat, "m_CannonPositon", i < 2 ? PlayerPosition.kBottom : PlayerPosition.kTop);
-            Cannon cannon = (Cannon)Child(seat, "cannon", typeof(Cannon));
+            // The cannon is part of what a taken seat shows, so hiding the seat stops its fire loop.
+            Cannon cannon = (Cannon)Child(Child(seat, "showObj", typeof(Transform)), "cannon", typeof(Cannon));
+            seat.cannon = cannon;
             Child(cannon, "fireAnimation", typeof(UISpriteAlphaAnimation), typeof(UISprite));
             Child(cannon, "speedSkill", typeof(GameSkillSpeed), typeof(UIButton));
             seats.Add(seat);
@@ -42,13 +44,18 @@ public static partial class AssetTable
         List<GameObjectTemplate.BulletTemplate> bullets = new List<GameObjectTemplate.BulletTemplate>();
         foreach (BulletType type in Enum.GetValues(typeof(BulletType)))
         {
-            GameObject b = PlayerLoop.Asset("Bullet_" + type, typeof(Bullet));
+            GameObject b = PlayerLoop.Asset("Bullet_" + type, go =>
+            {
+                BulletTrigger trigger = (BulletTrigger)Child(go.transform, "trigger", typeof(BulletTrigger), typeof(BoxCollider));
+                trigger.bullet = go.GetComponent<Bullet>();
+                trigger.GetComponent<BoxCollider>().isTrigger = true;
+            }, typeof(Bullet));
             Bullet bullet = b.GetComponent<Bullet>();
             bullet.m_bulletType = type;
             bullet.m_hitEffectType = (HitEffect)((int)type % 15);
             bullet.speed = 8f;
+            Set(bullet, "m_bulletMoveType", BulletMoveType.bLoop);
             Set(bullet, "spriteName", "bullet" + ((int)type % 3 + 1));
-            ((BulletTrigger)Child(bullet, "trigger", typeof(BulletTrigger), typeof(BoxCollider))).bullet = bullet;
             bullets.Add(new GameObjectTemplate.BulletTemplate { type = type, bullet = b });
         }
         Set(t, "m_bullet_templates", bullets);
@@ -63,11 +70,10 @@ public static partial class AssetTable
         List<FishAttribute> fish = new List<FishAttribute>();
         foreach (FishType type in GameConfigure.Instance.fishBaseInfo.Keys)
         {
-            GameObject f = PlayerLoop.Asset("Fish_" + type, typeof(FishAttribute), typeof(iTweenMove));
+            GameObject f = PlayerLoop.Asset("Fish_" + type, go => Child(go.transform, "body", typeof(tk2dSprite), typeof(tk2dSpriteAnimator),
+                typeof(tk2dSpriteAlpha), typeof(tk2dSpriteTweenColor), typeof(BoxCollider)).gameObject.layer = fishLayer, typeof(FishAttribute), typeof(iTweenMove));
             Set(f.GetComponent<FishAttribute>(), "m_fishType", type);
             Set(f.GetComponent<iTweenMove>(), "speedCurve", new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 1f)));
-            GameObject body = Child(f.transform, "body", typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(tk2dSpriteAlpha), typeof(tk2dSpriteTweenColor), typeof(BoxCollider)).gameObject;
-            body.layer = fishLayer;
             fish.Add(f.GetComponent<FishAttribute>());
         }
         Set(t, "m_fish_templates", fish);
@@ -89,6 +95,7 @@ public static partial class AssetTable
             float y = -2.5f + i * 1.6f;
             Path(parent, "small_" + i, new Vector3(-8f, y), new Vector3(-3f, y + 1.5f), new Vector3(0f, y - 1f), new Vector3(3f, y + 1.5f), new Vector3(8f, y));
             Path(parent, "line_" + i, new Vector3(8f, -y), new Vector3(-8f, -y + 0.5f));
+            Path(parent, "line_" + (i + 4), new Vector3(-8f, y + 0.8f), new Vector3(8f, y + 0.3f));
         }
     }
 
@@ -99,8 +106,8 @@ public static partial class AssetTable
         path.nodes = nodes.ToList();
     }
 
-    /// <summary>The waves: free groups of small fish on the winding paths and big ones on the straight
-    /// paths, and the two boss groups.</summary>
+    /// <summary>The waves: free groups of small fish on the winding paths, big and light ones on the
+    /// straight paths, and the two boss groups.</summary>
     static void FishGroups(FishRefreshTrigger trigger)
     {
         Transform free = Child(trigger, "freeGroupObj", typeof(Transform)).transform;
@@ -108,6 +115,7 @@ public static partial class AssetTable
         Group(free, "small_", 4, 4f, FishType.Fish05, FishType.Fish06, FishType.Fish07, FishType.Fish08);
         Group(free, "line_", 2, 8f, FishType.Fish09, FishType.Fish10, FishType.Fish11, FishType.Fish12);
         Group(free, "line_", 1, 15f, FishType.Fish13, FishType.Fish14, FishType.Fish15, FishType.HaiTun18);
+        Group(free, "line_", 1, 20f, FishType.HalfScreenFish, FishType.FullScreenFish);
         Group(free, "line_", 1, 30f, FishType.HuaFeiFish);
         Group(free, "line_", 1, 40f, FishType.Ship);
         Group(Child(trigger, "bossGroupObj0", typeof(Transform)).transform, "line_", 1, 1f, FishType.Boss);

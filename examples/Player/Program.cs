@@ -1,10 +1,10 @@
 // The start: fills the asset table and runs the player loop from "FirstScene" until the game quits.
 // It plays the user too: each line typed is a tap on a screen's button, given as
-// "<Component> <Method> [argument]" (e.g. "UILoginThirdSdk OnClickThirdSdkLogin"), or "key Escape".
+// "<Component> <Method> [argument]" (e.g. "UILoginThirdSdk OnClickThirdSdkLogin"; "UIRoomItem#2" is the
+// second of several shown), or "key Escape".
 // "type <Component> <field> <text>" types into an input (or picks in a popup list), "state <UI_STATE>"
 // opens a window that no button of this build leads to (the account windows), "touch <x> <y>" touches
-// the screen for a frame, "hit" makes the first flying bullet meet the nearest fish (collisions are
-// not simulated), and "screens" lists the screens shown.
+// the screen for a frame, and "screens" lists the screens shown.
 using System;
 using System.Linq;
 using System.Threading;
@@ -39,7 +39,6 @@ public static class Player
             Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(float.Parse(words[1]), float.Parse(words[2])) });
             return;
         }
-        if (words[0] == "hit") { Hit(); return; }
         if (words[0] == "screens") { PlayerLoop.Print("Screens: " + ScreenWatcher.Shown()); return; }
         if (words[0] == "state" && words.Length > 1) { UIStateManage.SetState((UI_STATE)Enum.Parse(typeof(UI_STATE), words[1])); return; }
         if (words[0] == "type" && words.Length > 2)
@@ -49,27 +48,23 @@ public static class Player
             return;
         }
         if (words.Length < 2) return;
-        MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == words[0]);
+        MonoBehaviour target = Shown(words[0]);
         if (target == null) { PlayerLoop.Print("No " + words[0] + " is shown"); return; }
         PlayerLoop.Call(target, words[1], words.Length > 2 ? words[2] : null);
     }
 
-    /// <summary>Collisions are not simulated: this plays the engine's part for the first flying bullet
-    /// and the nearest fish.</summary>
-    static void Hit()
+    /// <summary>The shown component of that name; "Name#n" is the n-th of them in the order the screen lists them.</summary>
+    static MonoBehaviour Shown(string name)
     {
-        Bullet bullet = UnityEngine.Object.FindObjectsOfType<Bullet>().FirstOrDefault();
-        FishAttribute fish = bullet == null ? null : UnityEngine.Object.FindObjectsOfType<FishAttribute>()
-            .OrderBy(f => Vector3.Distance(f.transform.position, bullet.transform.position)).FirstOrDefault();
-        if (fish == null) { PlayerLoop.Print("No bullet and fish to meet"); return; }
-        PlayerLoop.Print("Bullet meets " + fish.fishType);
-        PlayerLoop.Call(bullet.GetComponentInChildren<BulletTrigger>(), "OnTriggerEnter", fish.GetComponentInChildren<Collider>());
+        string[] parts = name.Split('#');
+        int n = parts.Length > 1 && int.TryParse(parts[1], out int i) ? i : 1;
+        return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == parts[0]).ElementAtOrDefault(n - 1);
     }
 
     /// <summary>Types text into a screen's input field, picks it in a popup list, or drags a slider to it.</summary>
     public static void Type(string component, string field, string text)
     {
-        MonoBehaviour target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == component);
+        MonoBehaviour target = Shown(component);
         object box = target?.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.GetValue(target);
         if (box is UIInput input) input.value = text;
         else if (box is UIPopupList list) list.value = text;

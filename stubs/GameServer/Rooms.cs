@@ -161,7 +161,9 @@ public partial class GameServer
         if (room == null || room.members.Count >= 4) return;
         int cannons = Config.roomCannonInfoDic[room.index].Count;
         RoomMember robot = new RoomMember { guid = Guid.NewGuid(), seat = FreeSeat(room), cannon = (byte)random.Next(cannons), vip = (byte)random.Next(3), name = "渔夫" + random.Next(100, 999) };
-        robot.gold = (ulong)(Config.roomInfoDic[room.index].limit + random.Next(2000, 20000));
+        // In the newbie room the client sends away a robot with more gold than the next room's limit.
+        int top = room.index == RoomType.NEWBIE_ROOM ? Config.roomInfoDic[1].limit : 20000;
+        robot.gold = (ulong)(Config.roomInfoDic[room.index].limit + random.Next(2000, top));
         room.members.Add(robot);
         Log("robot " + robot.name + " joins room " + room.index + " at seat " + robot.seat);
         ToOthers(room, null, () => { SC_Protocol.NoticeUserEnterRoom n = new SC_Protocol.NoticeUserEnterRoom(); n.member = Info(robot, null); return n; });

@@ -1,8 +1,10 @@
 // Stand-in for the rest of UnityEngine: time, screen, input, debug output, application, resources,
-// device info and the plain render/physics components (values kept, nothing drawn or simulated).
+// device info and the plain render/physics components (values kept, nothing drawn; physics only
+// answers casts and finds trigger contacts from the colliders' boxes).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -103,8 +105,12 @@ namespace UnityEngine
         public Material material { get; set; } = new Material();
     }
     public class MeshRenderer : Renderer { }
-    public class Collider : Component { public bool enabled { get; set; } = true; }
-    public class BoxCollider : Collider { }
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+    }
+    public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; }
     public class Animation : Behaviour
     {
         public int playCount;
@@ -116,11 +122,60 @@ namespace UnityEngine
         public Collider collider { get; set; }
     }
 
-    /// <summary>No physics is simulated: rays hit nothing.</summary>
+    /// <summary>Casts answer from the boxes of the enabled colliders of active objects: a box is its size
+    /// (1x1x1 unless a BoxCollider says otherwise) times the scale of the object and its parents, around
+    /// the object's position. Nothing moves by physics.</summary>
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
+        {
+            return SphereCastAll(origin, 0f, direction, maxDistance, layerMask).Length > 0;
+        }
+
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask)
+        {
+            Vector3 end = origin + direction.normalized * maxDistance;
+            return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Distance(c, origin, end) <= radius)
+                .Select(c => new RaycastHit { collider = c }).ToArray();
+        }
+
+        internal static List<Collider> Colliders()
+        {
+            return PlayerLoop.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+        }
+
+        static Vector3 HalfSize(Collider c)
+        {
+            Vector3 size = c is BoxCollider box ? box.size : Vector3.one;
+            for (Transform t = c.transform; t != null; t = t.parent)
+                size = new Vector3(size.x * t.localScale.x, size.y * t.localScale.y, size.z * t.localScale.z);
+            return new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)) * 0.5f;
+        }
+
+        static float Distance(Collider c, Vector3 p)
+        {
+            Vector3 d = p - c.transform.position, half = HalfSize(c);
+            return new Vector3(Mathf.Max(Mathf.Abs(d.x) - half.x, 0f), Mathf.Max(Mathf.Abs(d.y) - half.y, 0f), Mathf.Max(Mathf.Abs(d.z) - half.z, 0f)).magnitude;
+        }
+
+        /// <summary>The distance from the segment a-b to the box: convex along the segment, so a ternary search finds it.</summary>
+        static float Distance(Collider c, Vector3 a, Vector3 b)
+        {
+            float lo = 0f, hi = 1f;
+            for (int i = 0; i < 40; i++)
+            {
+                float m1 = lo + (hi - lo) / 3f, m2 = hi - (hi - lo) / 3f;
+                if (Distance(c, Vector3.Lerp(a, b, m1)) <= Distance(c, Vector3.Lerp(a, b, m2))) hi = m2; else lo = m1;
+            }
+            return Distance(c, Vector3.Lerp(a, b, lo));
+        }
+
+        /// <summary>Two boxes overlap in the x-y plane.</summary>
+        internal static bool Overlap(Collider a, Collider b)
+        {
+            Vector3 d = a.transform.position - b.transform.position, ha = HalfSize(a), hb = HalfSize(b);
+            return Mathf.Abs(d.x) < ha.x + hb.x && Mathf.Abs(d.y) < ha.y + hb.y;
+        }
     }
 
     /// <summary>An orthographic camera one world unit per 100 screen pixels, centred on the screen.</summary>

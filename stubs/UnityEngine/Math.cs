@@ -1,6 +1,7 @@
 // Stand-in for Unity's value types and math helpers: Vector2/3, Quaternion, Color, Mathf, Random,
 // Keyframe and AnimationCurve (linear between keys).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -132,11 +133,15 @@ namespace UnityEngine
     public struct LayerMask
     {
         int m_mask;
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        /// <summary>Each other name gets the next free layer, so no two names share one.</summary>
         public static int NameToLayer(string layerName)
         {
-            int i = Array.IndexOf(names, layerName);
-            return i >= 0 ? i : 8 + (Math.Abs(layerName.GetHashCode()) % 24);
+            lock (names)
+            {
+                if (!names.Contains(layerName)) names.Add(layerName);
+                return names.IndexOf(layerName);
+            }
         }
         public static implicit operator int(LayerMask mask) { return mask.m_mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { m_mask = intVal }; }

@@ -476,11 +476,28 @@ namespace UnityEngine
             foreach (string message in new[] { "Update", "LateUpdate" })
                 foreach (MonoBehaviour mb in all)
                     if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, message, null);
+            Contacts();
             foreach (Coroutine c in all.SelectMany(m => m.coroutines).ToList())
                 if (!c.done && Ready(c)) Step(c);
             Input.touches.Clear();
             Input.keysDown.Clear();
             RunPendingLoads();
+        }
+
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        /// <summary>A trigger collider's object gets OnTriggerEnter(other) when its box begins to overlap
+        /// another enabled collider's box.</summary>
+        static void Contacts()
+        {
+            List<Collider> colliders = Physics.Colliders();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            foreach (Collider trigger in colliders.Where(c => c.isTrigger))
+                foreach (Collider other in colliders)
+                    if (other.gameObject != trigger.gameObject && Physics.Overlap(trigger, other) && now.Add((trigger, other))
+                        && !touching.Contains((trigger, other)) && trigger.gameObject.activeInHierarchy && other.enabled && other.gameObject.activeInHierarchy)
+                        trigger.gameObject.SendMessage("OnTriggerEnter", other);
+            touching = now;
         }
 
         /// <summary>Runs frames in real time until the condition holds, the game quits or the time is up.</summary>
@@ -517,7 +534,7 @@ namespace UnityEngine
                 go.destroyed = true;
                 foreach (Component c in go.components) c.destroyed = true;
             }
-            objects.Clear(); deferred.Clear(); pendingLoads.Clear(); built.Clear(); prefabCache.Clear();
+            objects.Clear(); deferred.Clear(); pendingLoads.Clear(); built.Clear(); prefabCache.Clear(); touching.Clear();
             while (posted.TryDequeue(out _)) { }
             quitting = false;
             lock (errors) errors.Clear();

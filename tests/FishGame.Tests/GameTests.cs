@@ -15,33 +15,49 @@ public class GameTests
         return Object.FindObjectsOfType<FishBasePlayer>().Single(p => p.m_BelongType == BelongType.Own).cannon;
     }
 
+    static FishAttribute FishOnScreen()
+    {
+        return Object.FindObjectsOfType<FishAttribute>().FirstOrDefault(f => Mathf.Abs(f.transform.position.x) < 5f && Mathf.Abs(f.transform.position.y) < 3f);
+    }
+
     [Fact]
-    public void ATouchFiresABulletThatKillsAFishForTheServersScore()
+    public void ATouchFiresABulletThatMeetsAFishAndKillsItForTheServersScore()
     {
         Cannon cannon = EnterFirstRoom();
-        Harness.Run(() => Object.FindObjectsOfType<FishAttribute>().Any(), 15f);
-        FishAttribute fish = Object.FindObjectsOfType<FishAttribute>().First();
-        lock (Harness.Game.state) Harness.Game.SendPump(Me(), fish.fishType, 100);
-        Harness.Run(() => FishGameApp.Instance.DataCenter.m_bigFishPump.ContainsKey(fish.fishType));
+        lock (Harness.Game.state) foreach (FishType type in GameConfigure.Instance.fishBaseInfo.Keys) Harness.Game.SendPump(Me(), type, 100);
+        Harness.Run(() => FishGameApp.Instance.DataCenter.m_bigFishPump.Count == GameConfigure.Instance.fishBaseInfo.Count && FishOnScreen() != null, 15f);
 
         long gold = FishGameApp.Instance.DataCenter.GetPlayerGoldCoin();
         int cost = GameConfigure.Instance.roomCannonInfoDic[0][FishGameApp.Instance.GameState.CurCannonIndex].score;
-        Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(640f, 500f) });
+        Vector3 aim = Camera.main.WorldToScreenPoint(FishOnScreen().transform.position);
+        Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(aim.x, aim.y) });
         Harness.Frames(1);
-        Bullet bullet = Object.FindObjectsOfType<Bullet>().Single();
+        Assert.Single(Object.FindObjectsOfType<Bullet>(), b => b.cannon == cannon);
         Assert.Equal(1, cannon.curBulletNum);
         Assert.Equal(gold - cost, FishGameApp.Instance.DataCenter.GetPlayerGoldCoin());
 
-        PlayerLoop.Call(bullet.GetComponentInChildren<BulletTrigger>(), "OnTriggerEnter", fish.GetComponentInChildren<Collider>());
-        Assert.Equal(0, cannon.curBulletNum);
-        Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() == gold - cost + fish.GetScore() * cost);
-        Assert.Equal((ulong)(gold - cost + fish.GetScore() * cost), (ulong)Me().data.m_iGoldCoin);
+        Harness.Run(() => cannon.curBulletNum == 0 && !Object.FindObjectsOfType<Bullet>().Any(b => b.cannon == cannon));
+        Harness.Run(() => FishGameApp.Instance.DataCenter.GetPlayerGoldCoin() > gold - cost);
+        Harness.Run(() => (ulong)Me().data.m_iGoldCoin == (ulong)FishGameApp.Instance.DataCenter.GetPlayerGoldCoin());
 
         int level = FishGameApp.Instance.GameState.CurCannonIndex;
         cannon.OnClickRightBtn();
         Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == (level + 1) % GameConfigure.Instance.roomCannonInfoDic[0].Count);
         cannon.OnClickLeftBtn();
         Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == level);
+    }
+
+    [Fact]
+    public void ARobotsCannonFindsAFishAndFiresAndStopsWhenTheRobotLeaves()
+    {
+        EnterFirstRoom();
+        NetLogicFunc.RequestRobotJoin();
+        Harness.Run(() => Object.FindObjectsOfType<Bullet>().Any(b => b.cannon.m_Player.m_BelongType == BelongType.Robot), 20f);
+        FishBasePlayer robot = Object.FindObjectsOfType<Bullet>().First(b => b.cannon.m_Player.m_BelongType == BelongType.Robot).cannon.m_Player;
+        NetLogicFunc.RequestRobotCancel(CS_Protocol.RequestRobotCancel.Type.Appoint, robot.net_guid);
+        Harness.Run(() => !robot.cannon.gameObject.activeInHierarchy);
+        float until = Time.time + 5f;
+        Harness.Run(() => Time.time > until);
     }
 
     [Fact]
