@@ -152,22 +152,23 @@ namespace UnityEngine
             return new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)) * 0.5f;
         }
 
-        static float Distance(Collider c, Vector3 p)
+        static float Distance(Vector3 p, Vector3 centre, Vector3 half)
         {
-            Vector3 d = p - c.transform.position, half = HalfSize(c);
+            Vector3 d = p - centre;
             return new Vector3(Mathf.Max(Mathf.Abs(d.x) - half.x, 0f), Mathf.Max(Mathf.Abs(d.y) - half.y, 0f), Mathf.Max(Mathf.Abs(d.z) - half.z, 0f)).magnitude;
         }
 
         /// <summary>The distance from the segment a-b to the box: convex along the segment, so a ternary search finds it.</summary>
         static float Distance(Collider c, Vector3 a, Vector3 b)
         {
+            Vector3 centre = c.transform.position, half = HalfSize(c);
             float lo = 0f, hi = 1f;
             for (int i = 0; i < 40; i++)
             {
                 float m1 = lo + (hi - lo) / 3f, m2 = hi - (hi - lo) / 3f;
-                if (Distance(c, Vector3.Lerp(a, b, m1)) <= Distance(c, Vector3.Lerp(a, b, m2))) hi = m2; else lo = m1;
+                if (Distance(Vector3.Lerp(a, b, m1), centre, half) <= Distance(Vector3.Lerp(a, b, m2), centre, half)) hi = m2; else lo = m1;
             }
-            return Distance(c, Vector3.Lerp(a, b, lo));
+            return Distance(Vector3.Lerp(a, b, lo), centre, half);
         }
 
         /// <summary>Two boxes overlap in the x-y plane.</summary>
