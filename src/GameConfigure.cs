@@ -661,7 +661,7 @@ public class GamePlayerMgr : MonoBehaviour
 
     /// <summary>
     /// Checked every frame. Above 5000 the ping label shows, and above 15000 NetPingTip is added
-    /// again on each frame the ping stays there.
+    /// unless it is already set, so it is not shown again while it stays up.
     /// </summary>
     void Update()
     {

@@ -91,7 +91,7 @@ public class UIStateManage
     public static void SetState(UI_STATE state)
     {
         // Setting the same state again does not call Notify.
-        if (!haveState(state))
+        if (Instance.m_nCurState != state)
         {
             Instance.m_nCurState = state;
             Instance.Notify();

@@ -32,7 +32,9 @@ public class ConnectionTests
     class CountingScreen : UIState
     {
         public int shows;
-        public override void Show() { shows++; }
+        public bool shown;
+        public override void Show() { shows++; shown = true; }
+        public override void Hide() { shown = false; }
     }
 
     [Fact]
@@ -46,6 +48,19 @@ public class ConnectionTests
         UIStateManage.AddState(UI_STATE.NetPingTip);
         UIStateManage.Instance.Initialize();
         Assert.Equal(1, tip.shows);
+    }
+
+    [Fact]
+    public void SettingTheWindowAgainHidesTheScreenAddedOverIt()
+    {
+        UIStateManage.Instance.Initialize();
+        CountingScreen gift = new GameObject("gift").AddComponent<CountingScreen>();
+        UIStateManage.Register(UI_STATE.Gift, gift);
+        UIStateManage.SetState(UI_STATE.RoomWindow);
+        UIStateManage.AddState(UI_STATE.Gift);
+        UIStateManage.SetState(UI_STATE.RoomWindow);
+        UIStateManage.Instance.Initialize();
+        Assert.False(gift.shown);
     }
 
     [Fact]
