@@ -107,9 +107,11 @@ public static partial class AssetTable
     }
 
     /// <summary>The waves: free groups of small fish on the winding paths, big and light ones on the
-    /// straight paths, and the two boss groups.</summary>
+    /// straight paths, and the two boss groups. A normal wave outlasts the longest sleep, and a boss
+    /// group spawns before the boss wave's first check.</summary>
     static void FishGroups(FishRefreshTrigger trigger)
     {
+        trigger.fSwitchTime = 60f;
         Transform free = Child(trigger, "freeGroupObj", typeof(Transform)).transform;
         Group(free, "small_", 5, 1.5f, FishType.Fish01, FishType.Fish02, FishType.Fish03, FishType.Fish04);
         Group(free, "small_", 4, 4f, FishType.Fish05, FishType.Fish06, FishType.Fish07, FishType.Fish08);
@@ -118,8 +120,8 @@ public static partial class AssetTable
         Group(free, "line_", 1, 20f, FishType.HalfScreenFish, FishType.FullScreenFish);
         Group(free, "line_", 1, 30f, FishType.HuaFeiFish);
         Group(free, "line_", 1, 40f, FishType.Ship);
-        Group(Child(trigger, "bossGroupObj0", typeof(Transform)).transform, "line_", 1, 1f, FishType.Boss);
-        Group(Child(trigger, "bossGroupObj1", typeof(Transform)).transform, "line_", 1, 1f, FishType.GlodFrog, FishType.Likui, FishType.Wukong);
+        Group(Child(trigger, "bossGroupObj0", typeof(Transform)).transform, "line_", 1, 0.5f, FishType.Boss);
+        Group(Child(trigger, "bossGroupObj1", typeof(Transform)).transform, "line_", 1, 0.5f, FishType.GlodFrog, FishType.Likui, FishType.Wukong);
         Child(trigger, "fishGroupTipObj", typeof(Transform));
     }
 
