@@ -38,28 +38,20 @@ public class ConnectionTests
     }
 
     [Fact]
-    public void AddingAStateThatIsAlreadySetShowsNoScreenAgain()
+    public void AddingAStateThatIsAlreadySetShowsNoScreenAgainAndSettingTheWindowAgainHidesWhatWasAdded()
     {
         UIStateManage.Instance.Initialize();
         CountingScreen tip = new GameObject("tip").AddComponent<CountingScreen>();
+        CountingScreen gift = new GameObject("gift").AddComponent<CountingScreen>();
         UIStateManage.Register(UI_STATE.NetPingTip, tip);
+        UIStateManage.Register(UI_STATE.Gift, gift);
+        UIStateManage.SetState(UI_STATE.RoomWindow);
+        UIStateManage.AddState(UI_STATE.Gift);
         UIStateManage.SetState(UI_STATE.RoomWindow);
         UIStateManage.AddState(UI_STATE.NetPingTip);
         UIStateManage.AddState(UI_STATE.NetPingTip);
         UIStateManage.Instance.Initialize();
         Assert.Equal(1, tip.shows);
-    }
-
-    [Fact]
-    public void SettingTheWindowAgainHidesTheScreenAddedOverIt()
-    {
-        UIStateManage.Instance.Initialize();
-        CountingScreen gift = new GameObject("gift").AddComponent<CountingScreen>();
-        UIStateManage.Register(UI_STATE.Gift, gift);
-        UIStateManage.SetState(UI_STATE.RoomWindow);
-        UIStateManage.AddState(UI_STATE.Gift);
-        UIStateManage.SetState(UI_STATE.RoomWindow);
-        UIStateManage.Instance.Initialize();
         Assert.False(gift.shown);
     }
 
