@@ -439,7 +439,7 @@ public class Cannon : MonoBehaviour {
 		if(param.m_type==FishType.HuaFeiFish)
 		{
 			//播放话费奖动画
-			if(m_Player.m_BelongType==BelongType.Own)
+			if(m_Player.m_BelongType==BelongType.Own && m_Player.net_guid==param.net_guid)
 			{
 				m_Player.playerMgr.huafeiTip.gameObject.GetComponent<Animation>().Play();
 				AudioController.Play("RewardSound");

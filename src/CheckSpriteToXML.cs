@@ -19,9 +19,8 @@ public class CheckSpriteToXML : MonoBehaviour {
         if (UIAtlas1!=null) {
             var i = UIAtlas1.spriteList.Count;
             for (var j = 0; j < i; j++) {
-                // IndexOf > 0 requires "pao" after the first character, so a name starting with
-                // "pao" is not collected.
-                if (UIAtlas1.spriteList[j].name.IndexOf("pao")>0) {
+                // Every name that contains "pao", at its start too, is collected.
+                if (UIAtlas1.spriteList[j].name.IndexOf("pao")>=0) {
                     myListUISpriteData1.Add(UIAtlas1.spriteList[j].name);
                     Debug.Log(UIAtlas1.spriteList[j].name);
                 }
@@ -44,7 +43,7 @@ public class CheckSpriteToXML : MonoBehaviour {
         // GetAllSprite must run first, because myUISprite stays null until then.
         for (var i = 0; i < myUISprite.Length; i++) {
             mySprite = myUISprite[i];
-            if (UIAtlas1!=null && UIAtlas1.name.Equals(mySprite.atlas.name)) {
+            if (UIAtlas1!=null && mySprite.atlas!=null && UIAtlas1.name.Equals(mySprite.atlas.name)) {
                 if (myListUISpriteData1.Contains(mySprite.spriteName)) {
                     myListUISpriteData1.Remove(mySprite.spriteName);
                 }

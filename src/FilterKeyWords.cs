@@ -15,7 +15,7 @@ public class FilterKeyWords {
 	public static void Prepare(string[] badwords)
 	{
 		foreach (string word in badwords) {
-			if (hash.Contains(word) || String.IsNullOrEmpty(word)) continue;
+			if (hash.Contains(word) || String.IsNullOrWhiteSpace(word)) continue;
 
 			string newWord = word.Trim();
 			// Stored upper-cased because CheckBadWords upper-cases its input, which makes matching

@@ -39,8 +39,8 @@ public class FishRefreshTrigger : MonoBehaviour {
 
         Init();
 
-        NORMALSTATE.fSwitchTime = Random.Range(30.0f, 180.0f);
         SetState(NORMALSTATE);
+        NORMALSTATE.fSwitchTime = Random.Range(30.0f, 180.0f);
 	}
 
     /// <summary>

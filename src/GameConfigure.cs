@@ -105,7 +105,7 @@ public class GameConfigure
             IapInfo info = new IapInfo();
             info.index = int.Parse(configure.GetArray2("IAP", "IapItem", i, 0).Trim());
             info.rewardCoin = int.Parse(configure.GetArray2("IAP", "IapItem", i, 1).Trim());
-            info.costRMB = float.Parse(configure.GetArray2("IAP", "IapItem", i, 2).Trim());
+            info.costRMB = float.Parse(configure.GetArray2("IAP", "IapItem", i, 2).Trim(), System.Globalization.CultureInfo.InvariantCulture);
             info.iconName = configure.GetArray2("IAP", "IapItem", i, 3).Trim();
             info.proudctID = configure.GetArray2("IAP", "IapItem", i, 4).Trim();
             info.proudctUID = configure.GetArray2("IAP", "IapItem", i, 5).Trim();
@@ -129,7 +129,7 @@ public class GameConfigure
         {
             IapInfo info = new IapInfo();
             info.rewardCoin = int.Parse(configure.GetArray("IAPGift", i, 0).Trim());
-            info.costRMB = float.Parse(configure.GetArray("IAPGift", i, 1).Trim());
+            info.costRMB = float.Parse(configure.GetArray("IAPGift", i, 1).Trim(), System.Globalization.CultureInfo.InvariantCulture);
             info.proudctID = configure.GetArray("IAPGift", i, 2).Trim();
             info.proudctUID = configure.GetArray("IAPGift", i, 3).Trim();
             info.payType = configure.GetArray("IAPGift", i, 4).Trim();
@@ -155,7 +155,7 @@ public class GameConfigure
                 CannonInfo cannonInfo = new CannonInfo();
                 cannonInfo.score = int.Parse(configure.GetArray2("Cannon", "room0" + i, j, 0).Trim());
                 cannonInfo.type = int.Parse(configure.GetArray2("Cannon", "room0" + i, j, 1).Trim());
-                cannonInfo.fShotTime = float.Parse(configure.GetArray2("Cannon", "room0" + i, j, 2).Trim());
+                cannonInfo.fShotTime = float.Parse(configure.GetArray2("Cannon", "room0" + i, j, 2).Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 // A 0 in columns 3 and 4 means true, and any other number means false.
                 cannonInfo.bRebound = int.Parse(configure.GetArray2("Cannon", "room0" + i, j, 3).Trim()) == 0;
                 cannonInfo.bContinuous = int.Parse(configure.GetArray2("Cannon", "room0" + i, j, 4).Trim()) == 0;
@@ -252,7 +252,7 @@ public class GameConfigure
             for (int j = 0; j < frize; j++)
             {
                 info.m_typeList.Add(int.Parse(configure.GetArray2("Room", "huafeiRefeshTrigger" + info.m_roomIndex, j, 0).Trim()));
-                info.m_RefeshChance.Add(float.Parse(configure.GetArray2("Room", "huafeiRefeshTrigger" + info.m_roomIndex, j, 1).Trim()));
+                info.m_RefeshChance.Add(float.Parse(configure.GetArray2("Room", "huafeiRefeshTrigger" + info.m_roomIndex, j, 1).Trim(), System.Globalization.CultureInfo.InvariantCulture));
             }
             huafeiCfgDic.Add(i, info);
         }

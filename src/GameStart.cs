@@ -141,7 +141,7 @@ public class GameStart : MonoBehaviour
     }
 
     /// <summary>
-    /// The reply is Base64 of UTF-8 config text. Invalid Base64 throws instead of returning false.
+    /// The reply is Base64 of UTF-8 config text. Invalid Base64 or a non-numeric port returns false.
     /// </summary>
     bool ParseServerCfg(string content)
     {
@@ -150,7 +150,16 @@ public class GameStart : MonoBehaviour
             return false;
         }
         Configure configure = new Configure();
-        content = Encoding.UTF8.GetString(Convert.FromBase64String(content));
+        byte[] raw;
+        try
+        {
+            raw = Convert.FromBase64String(content);
+        }
+        catch (FormatException)
+        {
+            return false;
+        }
+        content = Encoding.UTF8.GetString(raw);
         configure.Load(content);
         string strUpdate = configure.GetArray("ServerInfo", "Update", 0);
         updateUrl = configure.GetArray("ServerInfo", "Update", 1);
@@ -170,8 +179,12 @@ public class GameStart : MonoBehaviour
             updateState = UpdateState.None;
         }
         FishGameApp.GameServer = configure.GetArray("ServerInfo", "GameServer", 0);
-        // A non-numeric port makes int.Parse throw.
-        FishGameApp.GamePort = int.Parse(configure.GetArray("ServerInfo", "GameServer", 1));
+        int port;
+        if (!int.TryParse(configure.GetArray("ServerInfo", "GameServer", 1), out port))
+        {
+            return false;
+        }
+        FishGameApp.GamePort = port;
         FishGameApp.FeedbackServer = configure.GetArray("ServerInfo", "FeedbackServerUrl", 0);
         return true;
     }

@@ -34,6 +34,7 @@ public class IAPCenter : MonoBehaviour
 		// Set before the SDK call so Update can time out the indicator even if no result ever
 		// arrives.
 		m_bIsBuying = true;
+		countTime = 0;
 		IapInfo iapInfo = GameConfigure.Instance.iapGiftInfoList [giftIndex];
 		BaiduSdkMgr.Instance.GiftBuy(iapInfo);
         ShowConnect ();
@@ -42,6 +43,7 @@ public class IAPCenter : MonoBehaviour
 	public void IapBuy (int iapIndex, bool bSMS = false)
 	{
 		m_bIsBuying = true;
+		countTime = 0;
 		BaiduSdkMgr.Instance.IapBuy(iapIndex);
         ShowConnect ();
     }

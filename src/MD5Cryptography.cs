@@ -28,7 +28,7 @@ public class MD5Cryptography
 		    for (int i = 0; i < s.Length; i++)
 		    {
 			    // 将得到的字节使用大写十六进制格式
-			    pwd = pwd + s[i].ToString("X");
+			    pwd = pwd + s[i].ToString("X2");
 		    }
 		    return pwd;
 	    }

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: one program with the config web server and the game server,
 // on 127.0.0.1 only. Settings (environment variables):
-//   FISH_WEB_PORT (8080), FISH_GAME_PORT (9100), FISH_UPDATE = none | optional | forced | broken,
+//   FISH_WEB_PORT (8080), FISH_GAME_PORT (9100), FISH_UPDATE = none | optional | forced | broken | garbled,
 //   FISH_NEW_YEAR = 1 for the news flag, FISH_PHONE = the support number,
 //   FISH_ANNOUNCEMENT = the text that scrolls after login, FISH_HIDE_NEW_IAP = 1 for the login-reward
 //   window after login instead of the gift packs, FISH_NO_HEARTBEAT = 1 to leave heartbeats unanswered, FISH_DROP_AFTER = seconds before each client is dropped.

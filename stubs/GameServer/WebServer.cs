@@ -12,7 +12,7 @@ public class WebServer
 {
     readonly TcpListener listener;
     public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
-    /// <summary>none, optional, forced or broken (an empty reply).</summary>
+    /// <summary>none, optional, forced, broken (an empty reply) or garbled (a reply that is not Base64).</summary>
     public string UpdateState = "none";
     public string UpdateUrl = "http://127.0.0.1/update.apk";
     public bool NewYear;
@@ -52,6 +52,7 @@ public class WebServer
         if (path.EndsWith("/ServerInfoCfg.php"))
         {
             if (UpdateState == "broken") return string.Empty;
+            if (UpdateState == "garbled") return "<html>502</html>";
             string update = UpdateState == "forced" ? "1" : UpdateState == "optional" ? "2" : "0";
             string cfg = "[ServerInfo]\n" +
                 "Update = " + update + "," + UpdateUrl + "\n" +

@@ -45,6 +45,10 @@ public class GameTests
         Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == (level + 1) % GameConfigure.Instance.roomCannonInfoDic[0].Count);
         cannon.OnClickLeftBtn();
         Harness.Run(() => FishGameApp.Instance.GameState.CurCannonIndex == level);
+
+        SC_Protocol.NoticeUserHitFish other = new SC_Protocol.NoticeUserHitFish { net_guid = System.Guid.NewGuid(), m_type = FishType.HuaFeiFish, m_iScore = 7 };
+        NetLogicFunc.SC_OnNoticeUserHitFish(other);
+        Assert.False(Harness.Said(UICommon.LocalizationStringFormat("UI_HuafeiNum", 7)));
     }
 
     [Fact]

@@ -59,7 +59,7 @@ public class HallTests
     [Fact]
     public void BadWordsMatchAnywhereIgnoringCase()
     {
-        FilterKeyWords.Prepare(new[] { "Bad", "坏蛋", "" });
+        FilterKeyWords.Prepare(new[] { "Bad", "坏蛋", "", "  " });
         Assert.True(FilterKeyWords.CheckBadWords("xxBADxx"));
         Assert.True(FilterKeyWords.CheckBadWords("大坏蛋"));
         Assert.False(FilterKeyWords.CheckBadWords("ba d"));

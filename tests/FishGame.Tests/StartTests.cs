@@ -9,7 +9,11 @@ public class StartTests
         Harness.Web.UpdateState = "none";
         Harness.Web.Phone = "400-111-2222";
         Harness.Web.NewYear = true;
-        Harness.BootToLogin();
+        // The config writes dot decimals, whatever the device's culture.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { Harness.BootToLogin(); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         Assert.True(Harness.Shown<UILoginThirdSdk>());
 
         Assert.True(Harness.Shown<UIBackground>() && Harness.Shown<UILogo>());
@@ -26,6 +30,8 @@ public class StartTests
         Assert.Equal(FishType.BigShark20, cfg.roomInfoDic[0].m_bossType);
         Assert.Equal(4, cfg.roomCannonInfoDic[0].Count);
         Assert.True(cfg.roomCannonInfoDic[0][0].bRebound);
+        Assert.Equal(0.3f, cfg.roomCannonInfoDic[0][0].fShotTime);
+        Assert.Equal(0.08f, cfg.huafeiCfgDic[1].m_RefeshChance[0]);
         Assert.Equal(3, cfg.fishBaseInfo[FishType.Long19].m_iScore.Length);
         Assert.Equal("hot", cfg.iapInfoList[2].saleTag);
         Assert.Null(cfg.iapInfoList[0].saleTag);
@@ -51,11 +57,14 @@ public class StartTests
     [Fact]
     public void BrokenConfigOffersRetryAndRetryDownloadsAgain()
     {
-        Harness.Web.UpdateState = "broken";
-        Harness.Boot(() => Harness.Said("配置下载失败，是否重试？"));
-        Harness.Web.UpdateState = "none";
-        UIDialogWithTwoBtn.Instance.OnClickOK();
-        Harness.Run(() => Application.loadedLevelName == "UIMainScene");
-        Assert.Equal(Harness.Game.Port, FishGameApp.GamePort);
+        foreach (string reply in new[] { "broken", "garbled" })
+        {
+            Harness.Web.UpdateState = reply;
+            try { Harness.Boot(() => Harness.Said("配置下载失败，是否重试？")); }
+            finally { Harness.Web.UpdateState = "none"; }
+            UIDialogWithTwoBtn.Instance.OnClickOK();
+            Harness.Run(() => Application.loadedLevelName == "UIMainScene");
+            Assert.Equal(Harness.Game.Port, FishGameApp.GamePort);
+        }
     }
 }
