@@ -29,12 +29,12 @@ public class LoginRewardItem : MonoBehaviour
         canGetObj.SetActive(true);
         if (FishGameApp.Instance.DataCenter.LoginRewardNum == day)
         {
-            if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.ContinutGet)
+            if (FishGameApp.Instance.DataCenter.LoginRewardState != NetPlayerData.Type.HaveGet)
             {
                 haveGetObj.SetActive(false);
                 DisableGetObj.SetActive(false);
             }
-            else if (FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.ContinutGet)
+            else if (FishGameApp.Instance.DataCenter.LoginRewardState == NetPlayerData.Type.HaveGet)
             {
                 haveGetObj.SetActive(true);
                 DisableGetObj.SetActive(false);

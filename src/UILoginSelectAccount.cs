@@ -91,6 +91,10 @@ public class UILoginSelectAccount : UIState {
 			FishGameApp.Instance.DataLogin.Password = FishGameApp.Instance.DataLogin.m_account_list[m_popupList.value];
 			NetLogicFunc.RequestAccountLogin ();
 		}
+		else {
+
+			UILoadingWidget.Instance.Hide ();
+		}
 		
 		AudioController.Play ("UIClick");
 	}

@@ -19,7 +19,7 @@ public class UINotificationBar : UIState
         {
             if (instance == null)
             {
-                instance = new UINotificationBar();
+                instance = FindObjectOfType<UINotificationBar>();
             }
             return instance;
         }

@@ -46,7 +46,9 @@ public class UISpriteAlphaAnimation : MonoBehaviour {
         sprite.color = theTempColor;
 
         // Started by name so it can also be stopped by name; calling Play again while a fade runs
-        // starts a second one sharing countTime.
+        // stops that one and starts the fade over.
+        StopCoroutine("DoLoic");
+        countTime = 0f;
         StartCoroutine("DoLoic");
     }
 

@@ -52,7 +52,11 @@ public class UIUnFreezeCoin : MonoBehaviour
         gameObject.transform.localPosition = Vector3.zero;
         gameObject.transform.localScale = Vector3.one;
 
-        black.SetActive(false);
+        // A lockout still running keeps its overlay, and its countdown goes on from where it was.
+        black.SetActive(isWait);
+        StopAllCoroutines();
+        if (isWait)
+            StartCoroutine(Time());
 
         Init();
 

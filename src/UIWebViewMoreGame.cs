@@ -141,12 +141,17 @@ public class UIWebViewMoreGame : MonoBehaviour
 
 	void Hide()
 	{
-		_webView.Hide();
-        _webView.OnReceivedMessage -= OnReceivedMessage;
-        _webView.OnLoadComplete -= OnLoadComplete;
-		_webView.OnWebViewShouldClose -= OnWebViewShouldClose;
-		_webView.OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
-		_webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
+		// Closed before the delayed first load ran: there is no web view yet, and hiding the
+		// dialog stops that load.
+		if (_webView != null)
+		{
+			_webView.Hide();
+			_webView.OnReceivedMessage -= OnReceivedMessage;
+			_webView.OnLoadComplete -= OnLoadComplete;
+			_webView.OnWebViewShouldClose -= OnWebViewShouldClose;
+			_webView.OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
+			_webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
+		}
 		
 		this.gameObject.SetActive(false);
 	}

@@ -28,6 +28,11 @@ public class AccountTests
     public void LoginFailuresAndALogoutDropTheConnectionQuietlyAndTheNextLoginWorks()
     {
         Harness.BootToLogin();
+        UIStateManage.SetState(UI_STATE.NotFirstLoginWindow);
+        Player.Type("UILoginSelectAccount", "m_popupList", "unsaved01");
+        Object.FindObjectOfType<UILoginSelectAccount>().OnClickStartGame();
+        Assert.False(UILoadingWidget.Instance.gameObject.activeSelf);
+
         lock (Harness.Game.state) if (Harness.Game.Find("failing01") == null)
         {
             ServerPlayer failing = new ServerPlayer { account = "failing01", password = "right01", id = 999 };

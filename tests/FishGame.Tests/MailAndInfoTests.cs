@@ -60,6 +60,15 @@ public class MailAndInfoTests
         Harness.Run(() => !FishGameApp.Instance.DataLogin.IsLogin && !ClientNetWork.Instance.IsConnected);
         NetLogicFunc.RequestQuickLogin();
         Harness.Run(() => FishGameApp.Instance.DataLogin.IsLogin && Object.FindObjectOfType<UIUnFreezeCoin>() != null);
+        UIUnFreezeCoin unfreeze = Object.FindObjectOfType<UIUnFreezeCoin>();
+        for (int i = 0; i < 3; i++)
+        {
+            Player.Type("UIUnFreezeCoin", "input", "1111");
+            unfreeze.OnClickOKBtn();
+        }
+        unfreeze.OnClickCancelBtn();
+        unfreeze.Show(UICamera.mainCamera.gameObject);
+        Assert.True(unfreeze.black.activeSelf);
         Player.Type("UIUnFreezeCoin", "input", "4321");
         Object.FindObjectOfType<UIUnFreezeCoin>().OnClickOKBtn();
         Assert.False(Object.FindObjectOfType<UIUnFreezeCoin>() != null && Object.FindObjectOfType<UIUnFreezeCoin>().gameObject.activeInHierarchy);

@@ -61,6 +61,8 @@ public class RewardTests
         Harness.Run(() => replies == 1);
         Assert.True(Harness.Said("获得" + GameConfigure.Instance.loginRewardDic[0].m_num + "金币"));
         Assert.Equal(before + (ulong)GameConfigure.Instance.loginRewardDic[0].m_num, (ulong)Me().data.m_iGoldCoin);
+        GameObject got = (GameObject)typeof(LoginRewardItem).GetField("haveGetObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UnityEngine.Object.FindObjectsOfType<LoginRewardItem>()[0]);
+        Assert.True(got.activeSelf);
         UnityEngine.Object.FindObjectsOfType<LoginRewardItem>()[0].OnClickGetReward();
         Harness.Run(() => replies == 2);
         Assert.Equal(before + (ulong)GameConfigure.Instance.loginRewardDic[0].m_num, (ulong)Me().data.m_iGoldCoin);
