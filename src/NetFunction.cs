@@ -16,13 +16,16 @@ public class NetFunction
         int index = 0;
         for (int i = 0; i < charArrray.Length; ++i)
         {
-			byte[] flower = Encoding.UTF8.GetBytes(charArrray, i, 1);
+            // A surrogate pair is one character, encoded together.
+            int n = char.IsSurrogatePair(s, i) ? 2 : 1;
+			byte[] flower = Encoding.UTF8.GetBytes(charArrray, i, n);
             if (index + flower.Length <= bytes.Length)
             {
 				for (int j = 0; j < flower.Length; j++)
                 {
 					bytes[index++] = flower[j];
                 }
+                i += n - 1;
             }
             else
 			{
@@ -38,8 +41,10 @@ public class NetFunction
         int length = 0;
         for (int i = 0; i < charArrray.Length; ++i)
         {
-            byte[] flower = Encoding.UTF8.GetBytes(charArrray, i, 1);
+            int n = char.IsSurrogatePair(s, i) ? 2 : 1;
+            byte[] flower = Encoding.UTF8.GetBytes(charArrray, i, n);
             length += flower.Length;
+            i += n - 1;
         }
         return length;
     }
@@ -102,7 +107,6 @@ public class NetFunction
     {
         DateTime time = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         time = time.AddSeconds(utc);
-        time = time.AddHours(8);
         return time;
     }
 	

@@ -100,6 +100,7 @@ public class NetGameDelegate
 		OnNoticePlayerLeaveRoomEvent = null;
 		OnNoticeUserChgCannon = null;
 		OnNoticeUserFire = null;
+		OnNoticeUserHitFish = null;
 		OnRequestUserFireResult = null;
 		OnNoticeRewardResult = null;
 		OnNoticeGiftResult = null;

@@ -58,8 +58,7 @@ public class NetIf {
     } 
 
     /// <summary>
-    /// Holds the packets handled in the current Update. It is empty between calls unless a handler
-    /// threw.
+    /// Holds the packets handled in the current Update. It is empty between calls.
     /// </summary>
     private List<ParsePacket> waitCleanPacket = new List<ParsePacket>();
     /// <summary>
@@ -70,28 +69,32 @@ public class NetIf {
         // Count is read once, so packets a handler adds during this loop are not handled until the
         // next Update.
         int count = m_packetsList.Count;
-        for (int i = 0; i < count; i ++)
+        try
         {
-            // The packet is handled before it is marked. If a handler throws, Update exits before
-            // removing anything, so the packets already handled this call run again on the next
-            // call.
-            ClientHandle(m_packetsList[i]);
-            waitCleanPacket.Add(m_packetsList[i]);
+            for (int i = 0; i < count; i ++)
+            {
+                // The packet is marked before it is handled. If a handler throws, the packets handled
+                // this call, that one too, are still removed below, and the exception goes on.
+                waitCleanPacket.Add(m_packetsList[i]);
+                ClientHandle(m_packetsList[i]);
 
-            // Checked after the packet is handled, so i runs 0, 1, 2 and 3 before the break. With
-            // MaxHandle 3 that is up to four packets per call, and the rest wait for later calls.
-            if (i >= MaxHandle) break;
+                // Checked after the packet is handled, so i runs 0, 1, 2 and 3 before the break. With
+                // MaxHandle 3 that is up to four packets per call, and the rest wait for later calls.
+                if (i >= MaxHandle) break;
+            }
         }
-
-        // Removal runs after the loop so the indexes used above stay valid. The handled packets
-        // are the front entries, so the packets still waiting keep their arrival order.
-        count = waitCleanPacket.Count;
-        for (int i = 0; i < count; i++)
+        finally
         {
-            m_packetsList.Remove(waitCleanPacket[i]);
+            // Removal runs after the loop so the indexes used above stay valid. The handled packets
+            // are the front entries, so the packets still waiting keep their arrival order.
+            count = waitCleanPacket.Count;
+            for (int i = 0; i < count; i++)
+            {
+                m_packetsList.Remove(waitCleanPacket[i]);
+            }
+            // Cleared so the next call starts empty and does not remove packets twice.
+            waitCleanPacket.Clear();
         }
-        // Cleared so the next call starts empty and does not remove packets twice.
-        waitCleanPacket.Clear();
     }
 
     /// <summary>

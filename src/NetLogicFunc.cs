@@ -1011,9 +1011,9 @@ public class NetLogicFunc {
             if (param.net_guid == lstRoomGameMmberInfo[i].net_guid)
             {
                 NetRoomMemberInfo info = lstRoomGameMmberInfo[i];
-                // The room member's coin total is increased by the score for every fish type,
-                // phone-credit fish included.
-                info.m_iGoldCoin += param.m_iScore;
+                // Phone-credit fish go to the card, not to the room member's coin total.
+                if (param.m_type != FishType.HuaFeiFish)
+                    info.m_iGoldCoin += param.m_iScore;
                 break;
             }
         }

@@ -103,7 +103,7 @@ public class PackPacket
         {
             if (buf.Length >= length)
             {
-                for (int i = 0; i != buf.Length; ++i)
+                for (int i = 0; i != length; ++i)
                 {
                     tmp_byte_list.Add(buf[i]);
                 }

@@ -136,9 +136,7 @@ public class SC_Protocol
             PackPacket packet = new PackPacket();
             packet.PushByte((byte)m_result);
             packet.PushByte(m_state);
-            // The user ID goes through a uint cast before the 64-bit push, while UnPack reads a
-            // full 64-bit value into m_userID.
-            packet.PushUInt64((uint)m_userID);         
+            packet.PushUInt64(m_userID);         
             base.MakePacket(packet);            
             return packet;
         }

@@ -41,7 +41,7 @@ namespace NetBox
             }
             if (bytes.Length - offset < HeadLength + length)
             {
-                return (int)PacketErrorCode.PACKET_NOT_FULL;
+                return (int)PacketErrorCode.PACKET_DEFRAGMENT;
             }
             data = new byte[length];
             Array.Copy(bytes, HeadLength + offset, data, 0, data.Length);

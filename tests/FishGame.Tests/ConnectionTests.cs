@@ -66,6 +66,25 @@ public class ConnectionTests
     }
 
     [Fact]
+    public void APacketWhoseHandlerThrowsIsDroppedAndTheNextIsHandledAndInitializeDropsOldListeners()
+    {
+        NetIf.Instance.Initialize();
+        int beats = 0;
+        NetIf.Instance.OnReciveHeartBeat = b => beats++;
+        NetIf.Instance.AddPacket(new ParsePacket { cmd = (ushort)NetCmd.Cmd_SC.kLoginResult });
+        ParsePacket beat = new ParsePacket();
+        beat.Parse(new SC_Protocol.HeartBeat().Pack().ByteArray());
+        NetIf.Instance.AddPacket(beat);
+        Assert.ThrowsAny<System.Exception>(() => NetIf.Instance.Update());
+        NetIf.Instance.Update();
+        Assert.Equal(1, beats);
+
+        NetGameDelegate.OnNoticeUserHitFish += hit => { };
+        NetGameDelegate.Instance.Initialize();
+        Assert.Null(NetGameDelegate.OnNoticeUserHitFish);
+    }
+
+    [Fact]
     public void ParsePacketSplitsJoinedPacketsAndRefusesAShortHead()
     {
         byte[] a = new CS_Protocol.RequestLeaveRoom().Pack().ByteArray();
@@ -84,7 +103,7 @@ public class ConnectionTests
 
         Assert.Equal((int)PacketErrorCode.PACKET_DEFRAGMENT, new ParsePacket().Parse(b.Take(6).ToArray()));
         ParsePacket cut = new ParsePacket();
-        Assert.Equal((int)PacketErrorCode.PACKET_NOT_FULL, cut.Parse(b.Take(b.Length - 1).ToArray()));
+        Assert.Equal((int)PacketErrorCode.PACKET_DEFRAGMENT, cut.Parse(b.Take(b.Length - 1).ToArray()));
         Assert.Null(cut.data);
     }
 
@@ -96,5 +115,6 @@ public class ConnectionTests
         Assert.NotEqual(plain, cipher);
         Assert.Equal(plain, MD5Cryptography.MD5Decrypt(cipher, "k3y4abcd", "keyk3y4abcd"));
         Assert.ThrowsAny<System.Exception>(() => Assert.Equal(plain, MD5Cryptography.MD5Decrypt(cipher, "otherkey", "keyotherkey")));
+        Assert.Equal("0CC175B9C0F1B6A831C399E269772661", MD5Cryptography.GetMd5Str32("a"));
     }
 }

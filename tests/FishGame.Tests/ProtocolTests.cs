@@ -26,4 +26,23 @@ public class ProtocolTests
         Assert.Equal(3, back.m_version);
         Assert.Equal(0xCAFEBABE, back.m_key);
     }
+
+    [Fact]
+    public void FixedFieldsAreCutToLengthUserIdsKeepSixtyFourBitsAndTimestampsRoundTrip()
+    {
+        PackPacket field = new PackPacket();
+        field.PushByteArray(new byte[] { 1, 2, 3 }, 2);
+        Assert.Equal(new byte[] { 1, 2 }, field.ByteArray());
+
+        SC_Protocol.LoginResult result = new SC_Protocol.LoginResult();
+        result.m_userID = 0x100000002UL;
+        ParsePacket packet = new ParsePacket();
+        packet.Parse(result.Pack().ByteArray());
+        SC_Protocol.LoginResult back = new SC_Protocol.LoginResult();
+        Assert.True(back.UnPack(packet.data));
+        Assert.Equal(0x100000002UL, back.m_userID);
+
+        System.DateTime time = new System.DateTime(2026, 12, 13, 10, 30, 0);
+        Assert.Equal(time, NetFunction.ConvertIntDatetime(NetFunction.ConvertDateTimeInt(time)));
+    }
 }
